@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the object on a fixed z plane, keeps only its z roll, and each physics step pushes it
+/// vertically by an amount set by the sine of that roll. The vector is computed in Update and
+/// applied in FixedUpdate.
+/// </summary>
+public class ForceOnCart : MonoBehaviour
+{
+	private Quaternion CartRotation;
+
+	public float CartForce;
+
+	private float xRotation;
+
+	private float yRotation;
+
+	private float zRotation;
+
+	private Quaternion CartOriginalRotation;
+
+	private Vector3 ForceOnCartVector = new Vector3(0f, 0f, 0f);
+
+	private void Awake()
+	{
+		// Stored in Awake, before any physics has turned the object, so the rebuilt rotation keeps
+		// the starting x and y.
+		this.CartOriginalRotation = base.transform.rotation;
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		if (base.transform.position.z != -13.89363f)
+		{
+			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -13.89363f);
+		}
+		if (base.transform.rotation.eulerAngles.y != 0f)
+		{
+			this.xRotation = this.CartOriginalRotation.eulerAngles.x;
+			this.yRotation = this.CartOriginalRotation.eulerAngles.y;
+			this.zRotation = base.transform.rotation.eulerAngles.z;
+			this.CartRotation.eulerAngles = new Vector3(this.xRotation, this.yRotation, this.zRotation);
+			base.transform.rotation = this.CartRotation;
+		}
+		// Only y is ever set, so the force is purely vertical. For example, z=30 gives 0.5, and
+		// z=330 gives -0.5, which pushes downward.
+		this.ForceOnCartVector.y = Mathf.Sin(base.transform.rotation.eulerAngles.z * 0.0174532924f);
+		print(this.ForceOnCartVector.y);
+	}
+
+	private void FixedUpdate()
+	{
+		// This uses whatever vector the most recent Update left. Before the first Update it is
+		// zero.
+		base.rigidbody.AddForce(this.ForceOnCartVector * this.CartForce);
+	}
+
+	public ForceOnCart()
+	{
+	}
+}

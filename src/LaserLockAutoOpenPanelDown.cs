@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections;
+
+public class LaserLockAutoOpenPanelDown : MonoBehaviour {
+public Transform open_panel;
+public ParticleEmitter Emiter;
+public LaserGunImproved Laser_Gun_Script;
+bool LeserLockOpen = false;
+bool LaserLockAnimationPlay = true;
+public Vector3 ForceForOpen = Vector3.down;
+private MainScript Main_Script;
+public AudioSource Laser_touch_lense_001;
+public AudioSource Laser_touch_lense_002;
+public AudioSource Laser_touch_lense_003;
+public AudioSource Laser_Lock_Open;
+
+	void Awake () {
+		Main_Script=(GameObject.Find("MainScriptObject")).GetComponent<MainScript>();
+	}
+	
+	void Update () {
+		if(Laser_Gun_Script.LaserLockEnable == true & LaserLockAnimationPlay == true) {
+			Emiter.emit = true;
+			StartCoroutine(SomeCoroutine()); 
+			LaserLockAnimationPlay = false;
+			if(!Laser_touch_lense_001.isPlaying & !Laser_touch_lense_002.isPlaying & !Laser_touch_lense_003.isPlaying & !LeserLockOpen == true) {SoundPlay();}
+			if(Main_Script.targettouchflag==false) {						
+				Global.TotalScore += 200;
+		}
+		}
+	}
+	
+	IEnumerator SomeCoroutine() {
+		yield return new WaitForSeconds(0.5f);
+			if(Laser_Gun_Script.LaserLockEnable == true & LeserLockOpen == false) {
+					if(Main_Script.targettouchflag==false) {						
+						Global.TotalScore += 500;
+					}
+  			transform.root.animation.Play();
+  			open_panel.rigidbody.isKinematic = false;
+  			LeserLockOpen = true;
+  			LaserLockAnimationPlay = true;
+			Laser_Lock_Open.Play();
+  	 		}
+			else {
+				Emiter.emit = false;
+				LaserLockAnimationPlay = true;
+				}
+  	}
+	
+	void SoundPlay() {
+	int r = Random.Range(1, 4);
+	if (r == 1) {Laser_touch_lense_001.Play();} else
+	if (r == 2) {Laser_touch_lense_002.Play();} else
+	if (r == 3) {Laser_touch_lense_003.Play();}
+	}
+	
+	void FixedUpdate() {
+		if(LeserLockOpen) {open_panel.rigidbody.AddForce(ForceForOpen*20.0f);}
+	}
+}

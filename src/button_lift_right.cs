@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class button_lift_right: MonoBehaviour {
+public AudioSource Button_001;
+public AudioSource Button_002;
+public AudioSource Button_003;
+public AudioSource Lift_Up;
+public Transform lift_panel;
+public Transform Right_napr;
+public bool move_panel;
+private button_lift_left BTNLFTLefl;
+public  bool LiftUpSoundPlay;
+public bool push_the_button = true;
+private MainScript Main_Script;
+void Awake()
+{
+	BTNLFTLefl=(GameObject.Find("pannel_with_button_up_down_anim_Left/button")).GetComponent<button_lift_left>();
+	Main_Script=(GameObject.Find("MainScriptObject")).GetComponent<MainScript>();
+}
+
+	void OnCollisionEnter(Collision collision) {
+		if (push_the_button == true){
+			if(Main_Script.targettouchflag==false) {						
+				Global.TotalScore += 500;
+			}
+    		transform.root.animation.Play();
+    	move_panel = true;
+    	push_the_button = false; //заставит кнопку работать только в одну сторону
+    	if(BTNLFTLefl.push_the_button == false) 
+    		{
+    		BTNLFTLefl.transform.root.animation.Play("Up");
+    		BTNLFTLefl.move_panel = false;
+    		BTNLFTLefl.push_the_button = true;
+    		BTNLFTLefl.LiftDownSoundPlay = false;
+    		}
+  		}
+  		if (LiftUpSoundPlay == false) {LiftUpSoundPlay = true; Lift_Up.Play();}
+  }
+
+	void SoundPlay() {
+		int r = Random.Range(1, 4);
+		if (r == 1) {
+			Button_001.Play();
+		} else
+		if (r == 2) {
+			Button_002.Play();
+		} else
+		if (r == 3) {
+			Button_003.Play();
+		}
+	}  
+  
+  void Update () {
+		bool h = true;
+		if (move_panel == h & lift_panel.transform.position.x <= Right_napr.transform.position.x)
+		{lift_panel.transform.Translate (0 ,0, Time.deltaTime*5.0f, Right_napr.transform);
+		} else {Lift_Up.Stop();}
+}
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class button_lift_up: MonoBehaviour {
+
+public AudioSource Button_001;
+public AudioSource Button_002;
+public AudioSource Button_003;
+public AudioSource Lift_Up;
+
+public Transform lift_panel;
+public Transform Upper_napr;
+public bool move_panel;
+private button_lift_down BTNLFTDWN;
+public bool push_the_button = true;
+public bool LiftUpSoundPlay;
+private MainScript Main_Script;
+void Awake () {
+	BTNLFTDWN=(GameObject.Find("pannel_with_button_up_down_anim_Down/button")).GetComponent<button_lift_down>();
+	Main_Script=(GameObject.Find("MainScriptObject")).GetComponent<MainScript>();
+}
+
+	void OnCollisionEnter(Collision collision) {
+		if (push_the_button == true){
+			if(Main_Script.targettouchflag==false) {						
+				Global.TotalScore += 500;
+			}
+    		transform.root.animation.Play();
+    		SoundPlay();
+    	move_panel = true;
+    	push_the_button = false; //заставит кнопку работать только в одну сторону
+    	if(BTNLFTDWN.push_the_button == false) 
+    		{
+    		BTNLFTDWN.transform.root.animation.Play("Up");
+    		BTNLFTDWN.move_panel = false;
+    		BTNLFTDWN.push_the_button = true;
+    		BTNLFTDWN.LiftDownSoundPlay = false;
+    		}
+  		}
+  		if (LiftUpSoundPlay == false) {LiftUpSoundPlay = true; Lift_Up.Play();}
+  }
+
+	void SoundPlay() {
+		int r = Random.Range(1, 4);
+		if (r == 1) {
+			Button_001.Play();
+		} else
+		if (r == 2) {
+			Button_002.Play();
+		} else
+		if (r == 3) {
+			Button_003.Play();
+		}
+	}
+  
+  
+  void Update () {
+		bool h = true;
+		if (move_panel == h & lift_panel.transform.position.y <= Upper_napr.transform.position.y)
+		{lift_panel.transform.Translate (0 ,0, -Time.deltaTime*5.0f, Upper_napr.transform);
+		} else {Lift_Up.Stop();}
+
+}
+}

@@ -1,0 +1,81 @@
+/*
+ * When something first enters this trigger, it adds 500 to the score, plays the panel and
+ * propeller animations and a random click, starts the emitter, and enables the extra force
+ * collider. The push_the_button latch then stops any repeat. After that, FixedUpdate pushes Cart
+ * to the right on every physics step with no end.
+ */
+using System;
+using UnityEngine;
+
+public class button_start_engine : MonoBehaviour
+{
+	public Transform pannel_with_button;
+
+	public Transform propellerAnim;
+
+	public ParticleEmitter propellerEmiter;
+
+	public Rigidbody Cart;
+
+	public float CartForce;
+
+	public GameObject addforcecollider;
+
+	public AudioSource Button_001;
+
+	public AudioSource Button_002;
+
+	public AudioSource Button_003;
+
+	private bool push_the_button = true;
+
+	private void OnTriggerEnter(Collider collision)
+	{
+		if (this.push_the_button)
+		{
+			Global.TotalScore += 500;
+			this.pannel_with_button.animation.Play();
+			this.propellerAnim.animation.Play();
+			this.SoundPlay();
+			this.propellerEmiter.emit = true;
+			this.addforcecollider.active = true;
+			// Cleared last so the whole start sequence runs exactly once. This same flag also
+			// switches on the constant push.
+			this.push_the_button = false;
+		}
+	}
+
+	private void Update()
+	{
+	}
+
+	private void SoundPlay()
+	{
+		// The integer Range excludes its upper bound, so num is 1, 2 or 3, one per sound.
+		int num = UnityEngine.Random.Range(1, 4);
+		if (num == 1)
+		{
+			this.Button_001.Play();
+		}
+		if (num == 2)
+		{
+			this.Button_002.Play();
+		}
+		if (num == 3)
+		{
+			this.Button_003.Play();
+		}
+	}
+
+	private void FixedUpdate()
+	{
+		if (!this.push_the_button)
+		{
+			this.Cart.AddForce(Vector3.right * this.CartForce);
+		}
+	}
+
+	public button_start_engine()
+	{
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class fourthpushkascript : Pushka_script {
+    MainScript FOPMainScr;
+
+    void Start() {
+        FOPMainScr = GameObject.Find("MainScriptObject").GetComponent<MainScript>();
+        
+    }
+
+
+
+   
+
+    void Update() {
+        
+        if (FOPMainScr.whoisplayer == 4) {
+            Plane plane = new Plane(new Vector3(0, 0, 1), transform.position);
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            float rayDistance = 0;
+            float rayDistancex = 0;
+            float rayDistancey = 0;
+            if (plane.Raycast(ray, out rayDistance)) {
+                Vector3 mousePos = ray.GetPoint(rayDistance);
+                // now you have your point in space
+                // now get direction of plane right relative to shooter to make shure what (x+1) or (x-1)
+                Ray rayx = new Ray(transform.position, mousePos - transform.position);
+                Plane planex = new Plane(new Vector3(1, 0, 0), mousePos - transform.position);
+                Plane planey = new Plane(new Vector3(0, 1, 0), mousePos - transform.position);
+                planex.Raycast(rayx, out rayDistancex);
+                Vector3 torsoPoint = rayx.GetPoint(rayDistancex);
+                planey.Raycast(rayx, out rayDistancey);
+                Vector3 wallPoint = rayx.GetPoint(rayDistancey);
+                // now rotation
+                Quaternion wantedRotation = Quaternion.LookRotation(mousePos - transform.position, new Vector3(0, 0, 1));
+                wantedRotation *= Quaternion.Euler(90, 0, 0);
+                transform.rotation = Quaternion.Slerp(transform.rotation, wantedRotation, speed * Time.deltaTime);
+                ShootingVector = new Vector3(Mathf.Sin((transform.rotation.eulerAngles.z) * Mathf.Deg2Rad), Mathf.Cos((transform.rotation.eulerAngles.z) * Mathf.Deg2Rad), 0);
+                RagdollStartPosition = transform.position;
+                RagdollStartPosition = transform.position + ShootingVector * 2.5f;
+
+                ExplosionStartPosition = transform.position;
+                ExplosionStartPosition = transform.position + ShootingVector * 2f;
+                float axis_x = Mathf.Abs(Mathf.Abs(torsoPoint.x) * Mathf.Sin((transform.rotation.eulerAngles.z) * Mathf.Deg2Rad));
+                float axis_y = Mathf.Abs(Mathf.Abs(wallPoint.y) * Mathf.Cos((transform.rotation.eulerAngles.z) * Mathf.Deg2Rad));
+                finalforce = axis_x + axis_y;
+            }
+            
+        }
+    }
+
+    void OnCollisionEnter(Collision collision) {
+        if (collision.transform.root.tag == "Doll")
+        {
+            FOPMainScr.whoisplayer = 4;
+            FOPMainScr.findscr4 = false; 
+       }
+    }
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class shesternya_02sp : MonoBehaviour {
+	private Pushka_script PushkaScript;
+	private float target_rotation;
+	Quaternion transformrotation;
+	void Start () {
+		PushkaScript = GameObject.Find("secondpushka/stvol").GetComponent<secondpuskascript>();		
+	}
+	
+	void Update () {
+		transformrotation = transform.rotation;
+		target_rotation=PushkaScript.transform.rotation.eulerAngles.z*1.6f;
+		transformrotation.eulerAngles  = new Vector3(0,0,PushkaScript.transform.rotation.eulerAngles.z*1.6f);
+		transform.rotation = transformrotation;
+	}
+}
