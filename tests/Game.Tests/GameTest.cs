@@ -1,0 +1,57 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the engine afresh with the host's scenes.</summary>
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		EngineHost.Reset();
+		EngineHost.SceneBuilder = Scenes.Build;
+		Global.TotalScore = 0;
+		Global.RestartButtonPressedTimes = 0;
+	}
+
+	/// <summary>The menu, then level n, as the player reaches it, and its first frame.</summary>
+	protected static MainScript Level(int n)
+	{
+		EngineHost.LoadScene(0);
+		EngineHost.LoadScene(n);
+		EngineHost.RunFrames(1);
+		return Find("MainScriptObject").GetComponent<MainScript>();
+	}
+
+	protected static GameObject Find(string name) { return Program.Find(name); }
+	protected static void Frames(int n) { EngineHost.RunFrames(n); }
+	protected static void Click(string name) { Program.Click(Find(name).GetComponent<UIButton>(), TextWriter.Null); }
+	protected static void Key(KeyCode key) { Program.Key(key, 1, TextWriter.Null); }
+	protected static void Touch(GameObject a, GameObject b, float nx, float ny) { EngineHost.Touch(a, b, new Vector3(nx, ny, 0)); }
+	protected static string Text(string name) { return Find(name).GetComponent<SpriteText>().Text; }
+
+	/// <summary>A new object in the running scene, with the given components.</summary>
+	protected static GameObject Make(string name, float x, float y, string tag, params System.Type[] components)
+	{
+		GameObject go = Scenes.Make(name, null, x, y, tag);
+		foreach (System.Type t in components)
+			typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(go, null);
+		return go;
+	}
+
+	/// <summary>A dummy root tagged Doll with a body and a box.</summary>
+	protected static GameObject Dummy(float x, float y)
+	{
+		return Make("dummy", x, y, "Doll", typeof(Rigidbody), typeof(BoxCollider));
+	}
+
+	protected static AudioSource[] Sounds(int count)
+	{
+		GameObject go = Make("sounds", 0, 0, null);
+		return Enumerable.Range(0, count).Select(i => go.AddComponent<AudioSource>()).ToArray();
+	}
+
+	protected static int Playing(params AudioSource[] sources) { return sources.Count(s => s.isPlaying); }
+}
