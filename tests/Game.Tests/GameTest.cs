@@ -53,5 +53,16 @@ public abstract class GameTest
 		return Enumerable.Range(0, count).Select(i => go.AddComponent<AudioSource>()).ToArray();
 	}
 
+	/// <summary>Three new sources in the script's fields Prefix_001 to Prefix_003.</summary>
+	protected static AudioSource[] Sounds(MonoBehaviour script, string prefix)
+	{
+		AudioSource[] s = Sounds(3);
+		for (int i = 0; i < 3; i++)
+			script.GetType().GetField(prefix + "_00" + (i + 1)).SetValue(script, s[i]);
+		return s;
+	}
+
+	protected static void Near(Vector3 expected, Vector3 actual) { Assert.InRange((expected - actual).magnitude, 0, 1e-3f); }
+
 	protected static int Playing(params AudioSource[] sources) { return sources.Count(s => s.isPlaying); }
 }
