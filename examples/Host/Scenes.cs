@@ -156,8 +156,14 @@ public static class Scenes
 		Control<UIButton>("PauseQuitButton", pause, main, "QuitGame");
 		main.SoundSlider = Control<UISlider>("SoundSlider", pause, main, "SoundSliderMethod").transform;
 		main.MusicSlider = Control<UISlider>("MusicSlider", pause, main, "MusicSliderMethod").transform;
-		Control<UIButton>("StatsButton", last, main, "StatsInLevel30");
-		Control<UIButton>("LastMainMenuButton", last, main, "MainMenuFromLevelToLevel");
+		// On the last level its panel's buttons stand in for Next level and Main menu.
+		Transform stats = Control<UIButton>("StatsButton", last, main, "StatsInLevel30").transform;
+		Transform lastMenu = Control<UIButton>("LastMainMenuButton", last, main, "MainMenuFromLevelToLevel").transform;
+		if (level == 30)
+		{
+			main.NextLevelButton = stats;
+			main.MainMenuFromLeveltoLevelButton = lastMenu;
+		}
 		main.ScoreText = Text("ScoreText", null);
 		main.DollCountText = Text("DollCountText", null);
 		main.StraightBar = Make("StraightBar", null).AddComponent<UIProgressBar>().transform;

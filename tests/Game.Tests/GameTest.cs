@@ -16,10 +16,10 @@ public abstract class GameTest
 		Global.RestartButtonPressedTimes = 0;
 	}
 
-	/// <summary>The menu, then level n, as the player reaches it, and its first frame.</summary>
+	/// <summary>The menu (unless its music plays on), then level n, and its first frame.</summary>
 	protected static MainScript Level(int n)
 	{
-		EngineHost.LoadScene(0);
+		if (Find("Menu_Music") == null) EngineHost.LoadScene(0);
 		EngineHost.LoadScene(n);
 		EngineHost.RunFrames(1);
 		return Find("MainScriptObject").GetComponent<MainScript>();
