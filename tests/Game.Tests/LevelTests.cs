@@ -98,7 +98,7 @@ public class LevelTests : GameTest
 		MainScript main = Level(1);
 		GameObject second = GameObject.Find("secondpushka/stvol");
 		Touch(second, Dummy(14, 5), 0, 1);
-		Frames(1);
+		Frames(2);
 		Assert.Equal(2, main.whoisplayer);
 		Assert.Same(second.GetComponent<secondpuskascript>(), main.PushkaScript);
 		Assert.True(second.GetComponent<Pushka_script>().GunEffect_001.emit);
@@ -113,7 +113,7 @@ public class LevelTests : GameTest
 		Assert.NotEqual(Quaternion.Euler(0, 180, 0), second.transform.rotation);
 
 		Touch(GameObject.Find("pushka/stvol"), Dummy(2, 5), 0, 1);
-		Frames(1);
+		Frames(2);
 		Assert.Equal(1, main.whoisplayer);
 		Assert.True(main.PushkaScript.GunEffect_001.emit);
 		Touch(GameObject.Find("thirdpushka/stvol"), Dummy(22, 10), 0, 1);
