@@ -158,10 +158,10 @@ namespace UnityEngine
 			copy.selfActive = selfActive;
 			map[this] = copy;
 			Transform t = copy.transform;
+			t.parent = parent;
 			t.localPosition = transform.localPosition;
 			t.localRotation = transform.localRotation;
 			t.localScale = transform.localScale;
-			t.parent = parent;
 			map[transform] = t;
 			foreach (Component c in components)
 				if (!(c is Transform) && !c.destroyed)
@@ -244,14 +244,19 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
 		public Vector3 localScale = Vector3.one;
 
+		// A new parent keeps the world position and rotation.
 		public Transform parent
 		{
 			get { return m_Parent; }
 			set
 			{
+				Vector3 p = position;
+				Quaternion r = rotation;
 				if (m_Parent != null) m_Parent.children.Remove(this);
 				m_Parent = value;
 				if (value != null) value.children.Add(this);
+				position = p;
+				rotation = r;
 			}
 		}
 
