@@ -26,9 +26,10 @@ public static class Program
 		Frames(2, Console.Out);
 	}
 
-	/// <summary>The newest active object of that name.</summary>
+	/// <summary>The newest active object of that name; a name with a slash is a path, as GameObject.Find takes it.</summary>
 	public static GameObject Find(string name)
 	{
+		if (name.Contains("/")) return GameObject.Find(name);
 		return EngineHost.Objects.LastOrDefault(go => go.name == name);
 	}
 

@@ -173,7 +173,8 @@ public static class Scenes
 		main.Gun_002 = gun[1];
 		main.Gun_003 = gun[2];
 		AudioSource[] change = Sounds("SFX_GunChange", 3);
-		Cannon<Pushka_script, shesternya_02>("pushka", "Pushka", 2, 4, change);
+		// The level starts with player 1, so its cannon is MainScript's first PushkaScript.
+		main.PushkaScript = Cannon<Pushka_script, shesternya_02>("pushka", "Pushka", 2, 4, change);
 		Cannon<secondpuskascript, shesternya_02sp>("secondpushka", "SecondPushka", 14, 4, change);
 		Cannon<thirdpuskascript, shesternya_03sp>("thirdpushka", "SecondPushka", 22, 10, change);
 		Cannon<fourthpushkascript, shesternya_04sp>("fourthpushka", "SecondPushka", 30, 6, change);
@@ -197,14 +198,15 @@ public static class Scenes
 		dummy.AddComponent<Rigidbody>();
 		dummy.AddComponent<BoxCollider>();
 		dummy.AddComponent<RagdollScript>();
-		Make("head", dummy.transform).AddComponent<HeadScore>().gameObject.AddComponent<BoxCollider>();
-		Make("arm", dummy.transform).AddComponent<ArmScore>().gameObject.AddComponent<BoxCollider>();
-		Make("elbow", dummy.transform).AddComponent<ElbowScore>().gameObject.AddComponent<BoxCollider>();
+		// Each ragdoll part carries its own body, as the zones push the part that enters them.
+		Make("head", dummy.transform).AddComponent<HeadScore>().gameObject.AddComponent<BoxCollider>().gameObject.AddComponent<Rigidbody>();
+		Make("arm", dummy.transform).AddComponent<ArmScore>().gameObject.AddComponent<BoxCollider>().gameObject.AddComponent<Rigidbody>();
+		Make("elbow", dummy.transform).AddComponent<ElbowScore>().gameObject.AddComponent<BoxCollider>().gameObject.AddComponent<Rigidbody>();
 		main.ragdollprefab = EngineHost.MakePrefab(dummy);
 		main.shoot_explosion = EngineHost.MakePrefab(Make("explosion", null).AddComponent<Detonator>()).transform;
 	}
 
-	static void Cannon<TScript, TGear>(string name, string tag, float x, float y, AudioSource[] change)
+	static TScript Cannon<TScript, TGear>(string name, string tag, float x, float y, AudioSource[] change)
 		where TScript : Pushka_script, new() where TGear : MonoBehaviour, new()
 	{
 		GameObject root = Make(name, null, x, y, tag);
@@ -222,5 +224,6 @@ public static class Scenes
 		gun.Gun_Change_002 = change[1];
 		gun.Gun_Change_003 = change[2];
 		Make(typeof(TGear).Name, root.transform, x, y, null).AddComponent<TGear>();
+		return gun;
 	}
 }
