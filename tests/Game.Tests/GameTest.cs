@@ -28,7 +28,7 @@ public abstract class GameTest
 	protected static GameObject Find(string name) { return Program.Find(name); }
 	protected static void Frames(int n) { EngineHost.RunFrames(n); }
 	protected static void Click(string name) { Program.Click(Find(name).GetComponent<UIButton>(), TextWriter.Null); }
-	protected static void Key(KeyCode key) { Program.Key(key, 1, TextWriter.Null); }
+	protected static void Key(KeyCode key, int frames = 1) { Program.Key(key, frames, TextWriter.Null); }
 	protected static void Touch(GameObject a, GameObject b, float nx, float ny) { EngineHost.Touch(a, b, new Vector3(nx, ny, 0)); }
 	protected static string Text(string name) { return Find(name).GetComponent<SpriteText>().Text; }
 

@@ -256,18 +256,18 @@ public class LevelTests : GameTest
 	{
 		MainScript main = Level(1);
 		Transform cam = Camera.main.transform;
-		Program.Key(KeyCode.RightArrow, 10, System.IO.TextWriter.Null);
+		Key(KeyCode.RightArrow, 10);
 		Assert.Equal(12 + 10 * 10 * 0.02f, cam.position.x, 3);
-		Program.Key(KeyCode.D, 200, System.IO.TextWriter.Null);
+		Key(KeyCode.D, 200);
 		Assert.Equal(34.51f, cam.position.x);
-		Program.Key(KeyCode.S, 100, System.IO.TextWriter.Null);
+		Key(KeyCode.S, 100);
 		Assert.Equal(2.821145f, cam.position.y);
-		Program.Key(KeyCode.W, 2, System.IO.TextWriter.Null);
+		Key(KeyCode.W, 2);
 		Assert.Equal(2.821145f + 2 * 10 * 0.02f, cam.position.y, 3);
 		Key(KeyCode.Mouse1);
 		Assert.Equal(new Vector3(2, 4, -40), cam.position);
-		Program.Key(KeyCode.LeftArrow, 100, System.IO.TextWriter.Null);
-		Program.Key(KeyCode.UpArrow, 200, System.IO.TextWriter.Null);
+		Key(KeyCode.LeftArrow, 100);
+		Key(KeyCode.UpArrow, 200);
 		Assert.Equal(new Vector3(-1.013053f, 22.81f, -40), cam.position);
 
 		Transform follow = Find("RagdollCamera").transform;
