@@ -424,7 +424,7 @@ public class MainScript : MonoBehaviour
 
         Global.RestartButtonPressedTimes = 0;
 
-        if (levelis != 30)
+        if (levelis != 30 && PlayerPrefs.GetInt("Levelavalable") < levelis + 1)
             PlayerPrefs.SetInt("Levelavalable", levelis + 1);
 
         Destroy(Menu_MUsic);

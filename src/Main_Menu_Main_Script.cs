@@ -100,7 +100,7 @@ public class Main_Menu_Main_Script : MonoBehaviour {
 	}
 	
 	void ResolutionSwitchRightButton(){
-		if(Screen.fullScreen){
+		if(Screen.fullScreen && ScrResElement < Screen.resolutions.Length - 1){
 			Screen.SetResolution(Screen.resolutions[ScrResElement + 1].width,Screen.resolutions[ScrResElement + 1].height,true);
 			ResolutionText.GetComponent<SpriteText>().Text = Screen.resolutions[ScrResElement + 1].width + "X" + Screen.resolutions[ScrResElement + 1].height;
 			PlayerPrefs.SetInt("ScrResX",Screen.resolutions[ScrResElement + 1].width);
@@ -117,6 +117,9 @@ public class Main_Menu_Main_Script : MonoBehaviour {
 	}
 	
 	void ResolutionSwitchLeftButton(){
+		if(ScrResElement == 0){
+			return;
+		}
 		if(Screen.fullScreen){
 			Screen.SetResolution(Screen.resolutions[ScrResElement - 1].width,Screen.resolutions[ScrResElement - 1].height,true);
 		}else{

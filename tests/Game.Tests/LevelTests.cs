@@ -210,6 +210,11 @@ public class LevelTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt("Levelavalable"));
 		Assert.Equal(0, EngineHost.LoadedLevel);
 		Assert.Single(EngineHost.Objects, g => g.name == "Menu_Music");
+		Level(1);
+		Touch(Find("target"), Dummy(26, 3), 0, 1);
+		Frames(1);
+		Click("MainMenuButton");
+		Assert.Equal(3, PlayerPrefs.GetInt("Levelavalable"));
 
 		main = Level(30);
 		Touch(Find("target"), Dummy(26, 3), 0, 1);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -107,6 +108,16 @@ public class MenuTests : GameTest
 		Click("ResolutionLeft");
 		Assert.Equal("800X600", Text("ResolutionText"));
 		Assert.Equal(600, PlayerPrefs.GetInt("ScrResY"));
+
+		TextWriter stderr = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		for (int i = 0; i < 2; i++) Click("ResolutionLeft");
+		Assert.Equal("640X480", Text("ResolutionText"));
+		for (int i = 0; i < 7; i++) Click("ResolutionRight");
+		Assert.Equal("1920X1080", Text("ResolutionText"));
+		Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
 	}
 
 	[Fact]
