@@ -3,6 +3,7 @@ using UnityEngine;
 public class TNT : MonoBehaviour {
 
 	public Transform explosionPrefab ;
+	bool boomflag ;
 
 	public AudioSource TNT_001 ;
 	public AudioSource TNT_002 ;
@@ -15,8 +16,9 @@ public class TNT : MonoBehaviour {
 
 	void OnCollisionEnter ( Collision collision  )
 	{
-		if(collision.transform.root.tag == "Doll")
+		if(collision.transform.root.tag == "Doll" && !boomflag)
 		{
+			boomflag = true ;
 			Instantiate(explosionPrefab, transform.position, Quaternion.identity);
 			Destroy(this.gameObject);
 			SoundPlay () ;

@@ -1,8 +1,8 @@
 /*
- * Explosive crate tied to the object named "wall". It blows up either when push_the_button is set
- * or when a doll touches it. Both paths set wallscript.addbody, wait one frame, spawn
- * explosionPrefab at the crate, destroy it, add 400 points and play a random TNT sound together
- * with the wall's sound.
+ * Explosive crate tied to the object named "wall". It blows up once, when push_the_button is set
+ * or when a doll touches it, whichever comes first. Both paths set wallscript.addbody, wait one
+ * frame, spawn explosionPrefab at the crate, destroy it, add 400 points and play a random TNT
+ * sound together with the wall's sound.
  */
 using UnityEngine;
 using System.Collections;
@@ -13,6 +13,7 @@ public class TNTwallScript : MonoBehaviour {
     wallScript wallscript;
 
     public bool push_the_button;
+    private bool boomflag = false;
 
     public AudioSource TNT_001;
     public AudioSource TNT_002;
@@ -25,12 +26,13 @@ public class TNTwallScript : MonoBehaviour {
 
     void Update()
     {
-        if (push_the_button == true)
+        if (push_the_button == true && !boomflag)
         {
+            boomflag = true;
             SoundPlay();
             wallscript.SoundPlay();
             StartCoroutine(Makeaboom());
-            // The flag is cleared right after the coroutine starts, so one press gives one
+            // boomflag lets one press or one doll touch, whichever comes first, give the only
             // explosion.
             push_the_button=false;
         }
@@ -50,8 +52,9 @@ public class TNTwallScript : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision)
     {
-        if (collision.transform.root.tag == "Doll")
+        if (collision.transform.root.tag == "Doll" && !boomflag)
         {
+            boomflag = true;
             wallscript.addbody = true;
             StartCoroutine(SomeCoroutine());
         }

@@ -1,8 +1,8 @@
 /*
- * Explosive crate that looks up the wall and three TNT sound sources by name at start. Any doll
- * hit makes it explode one frame later: it spawns explosionPrefab, plays a random sound, destroys
- * itself and adds 400 points. If its trigger overlaps an object whose root is tagged wall at the
- * moment of the hit, it first sets wallscript.addbody and removes the wall's BoxCollider.
+ * Explosive crate that looks up the wall and three TNT sound sources by name at start. The first
+ * doll hit makes it explode one frame later: it spawns explosionPrefab, plays a random sound,
+ * destroys itself and adds 400 points. If its trigger overlaps an object whose root is tagged wall
+ * at the moment of the hit, it first sets wallscript.addbody and removes the wall's BoxCollider.
  */
 using UnityEngine;
 using System.Collections;
@@ -12,6 +12,7 @@ public class TNTwallScriptFree : MonoBehaviour {
     public Transform explosionPrefab;
     wallScript wallscript;
     bool IamNearWall;
+    bool boomflag;
     BoxCollider wallcollider;
     
     public AudioSource TNT_001;
@@ -32,15 +33,17 @@ public class TNTwallScriptFree : MonoBehaviour {
 	
 	}
 	void OnCollisionEnter (Collision collision) {
-		if(collision.transform.root.tag == "Doll" && IamNearWall==true)
+		if(collision.transform.root.tag == "Doll" && IamNearWall==true && !boomflag)
 		{
+			boomflag = true;
     		wallscript.addbody = true;
     		Destroy(wallcollider);
     		StartCoroutine(SomeCoroutine());
     	}
     	else{
-    		if(collision.transform.root.tag == "Doll")
+    		if(collision.transform.root.tag == "Doll" && !boomflag)
     		{
+    		boomflag = true;
     		StartCoroutine(SomeCoroutine());
     		}
     		

@@ -29,6 +29,8 @@ public class BlastTests : GameTest
 		Frames(1);
 		Assert.Equal(0, Booms());
 		Touch(tnt.gameObject, Dummy(4, 5), 0, 1);
+		Touch(tnt.gameObject, Dummy(4, 5), 0, 1);
+		Assert.Equal(1, Booms());
 		Assert.Equal(new Vector3(4, 4, Scenes.Z), Find("boom").transform.position);
 		Assert.Equal(1, Playing(s));
 		Frames(1);
@@ -81,6 +83,8 @@ public class BlastTests : GameTest
 		Sounds(second, "TNT");
 		Frames(1);
 		Touch(second.gameObject, Dummy(6, 7), 0, 1);
+		Touch(second.gameObject, Dummy(6, 7), 0, 1);
+		second.push_the_button = true;
 		Assert.True(wall.addbody);
 		Frames(1);
 		Assert.Equal(2300, Global.TotalScore);
@@ -102,6 +106,7 @@ public class BlastTests : GameTest
 			tnt[i].explosionPrefab = Explosion().transform;
 		}
 		Frames(1);
+		Touch(tnt[0].gameObject, Dummy(5, 9), 0, 1);
 		Touch(tnt[0].gameObject, Dummy(5, 9), 0, 1);
 		Frames(1);
 		Assert.Equal(400, Global.TotalScore);
