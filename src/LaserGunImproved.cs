@@ -89,6 +89,10 @@ public class LaserGunImproved : MonoBehaviour {
 
             }
         }
+        else
+        {
+            LaserLockEnable = false;
+        }
     }
 
 	// Update is called once per frame
@@ -108,8 +112,7 @@ public class LaserGunImproved : MonoBehaviour {
         // replaces it below.
         lineRenderer.SetPosition(1, new Vector3(transform.position.x * offcet[0].x, transform.position.y * offcet[0].y, transform.position.z * offcet[0].z));
 
-            // If nothing is hit within 100 units, the line and both flags keep their values from
-            // the previous frame.
+            // If nothing is hit within 100 units, the line ends there and the lock flag is cleared.
             if (Physics.Raycast(ray, out hit, 100))
             {
                 if (hit.transform.tag == "Mirror")
@@ -130,7 +133,17 @@ public class LaserGunImproved : MonoBehaviour {
 
                     LaserLockEnable = false;
                 }
+                    if (hit.transform.tag == "Fitil")
+                    {
+                        LaunchRocket = true;
+                    }
                 }
+            }
+            else
+            {
+                lineRenderer.SetVertexCount(2);
+                lineRenderer.SetPosition(1, ray.GetPoint(100));
+                LaserLockEnable = false;
             }
 
     }
@@ -169,7 +182,17 @@ public class LaserGunImproved : MonoBehaviour {
 
                         LaserLockEnable = false;
                     }
+                    if (hit.transform.tag == "Fitil")
+                    {
+                        LaunchRocket = true;
+                    }
                 }
+            }
+            else
+            {
+                lineRenderer.SetVertexCount(2);
+                lineRenderer.SetPosition(1, ray.GetPoint(100));
+                LaserLockEnable = false;
             }
 
         }

@@ -1,10 +1,11 @@
 /*
- * Draws the beam as a flat strip. Two parallel rays 0.05 above and below the emitter are cast
- * together, and the quad between their starts and hits is written, in local space, into the
- * MeshFilter's mesh, while the LineRenderer follows the top ray. When both rays hit Mirror roots,
- * ReflectRay reflects each edge about its own normal and recurses, and the final non-mirror hits
- * add a second quad. The end of Update copies the shared arrays into the mesh every frame, so the
- * last arrays built are shown. Only the LaserGunLR side traces anything.
+ * Draws the beam as a flat strip. Two parallel rays 0.05 either side of the emitter's local x axis
+ * are cast together, and the quad between their starts and hits is written, in local space, into
+ * the MeshFilter's mesh, while the LineRenderer follows the top ray. An edge ray that hits nothing
+ * within 100 units ends there. When both rays hit Mirror roots, ReflectRay reflects each edge about
+ * its own normal and recurses, adding a quad for each mirror, and the final non-mirror hits add the
+ * last one. The end of Update copies the shared arrays into the mesh every frame, so the last
+ * arrays built are shown. Only the LaserGunLR side traces anything.
  */
 using UnityEngine;
 
@@ -22,9 +23,9 @@ public class LaserGunImprovedMesh : MonoBehaviour {
     private int bounces=10;
 
     /// <summary>
-    /// These counts are the array sizes before the next growth, and Update resets them to one quad.
-    /// While AddLeight is true, the next ReflectRay call reallocates the arrays; otherwise it
-    /// reuses the arrays from earlier frames.
+    /// These counts are the array sizes before the next growth, and Update resets them to one quad,
+    /// empties the arrays and sets AddLeight. While AddLeight is true, the next ReflectRay call
+    /// grows the arrays, keeping what the earlier calls of the frame wrote.
     /// </summary>
     private int VerticesCount = 4;
     private int TrianglesCount = 6;
@@ -63,8 +64,8 @@ public class LaserGunImprovedMesh : MonoBehaviour {
         // which holds the gun-to-mirror quad plus one more.
         if (AddLeight)
         {
-            vertices = new Vector3[VerticesCount + 2];
-            triangles = new int[TrianglesCount + 6];
+            System.Array.Resize(ref vertices, VerticesCount + 2);
+            System.Array.Resize(ref triangles, TrianglesCount + 6);
             AddLeight = false;
         }
 
@@ -80,17 +81,20 @@ public class LaserGunImprovedMesh : MonoBehaviour {
         vertices[1] = new Vector3(LaserGunPoint.x, LaserGunPoint.y + 0.05f, LaserGunPoint.z);
         vertices[0] = new Vector3(LaserGunPoint.x, LaserGunPoint.y - 0.05f, LaserGunPoint.z);
       
-        vertices[2] = ReflectPoint02;
-        vertices[3] = ReflectPoint01;
+        // Pair j of the strip (0 the gun edge, then each mirror, then the end) takes slots 2j and
+        // 2j + 1. A mirror swaps the beam's sides, so every other pair is stored the other way
+        // round, and the same corner order gives every quad the same facing.
+        vertices[2 + jumpN * 2 + jumpN % 2] = ReflectPoint02;
+        vertices[3 + jumpN * 2 - jumpN % 2] = ReflectPoint01;
 
-        // Two triangles that share the 0–2 diagonal form the quad: the bottom and top of the gun
-        // edge, then the top and bottom hits.
-        triangles[0] = 0;
-        triangles[1] = 1;
-        triangles[2] = 2;
-        triangles[3] = 2;
-        triangles[4] = 3;
-        triangles[5] = 0;
+        // Two triangles that share a diagonal form the quad from the last pair (the gun edge, or
+        // the last mirror) to this mirror's pair.
+        triangles[jumpN * 6] = jumpN * 2;
+        triangles[jumpN * 6 + 1] = jumpN * 2 + 1;
+        triangles[jumpN * 6 + 2] = jumpN * 2 + 2;
+        triangles[jumpN * 6 + 3] = jumpN * 2 + 2;
+        triangles[jumpN * 6 + 4] = jumpN * 2 + 3;
+        triangles[jumpN * 6 + 5] = jumpN * 2;
 
 		r = new Ray(h.point, Vector3.Reflect(r.direction, h.normal));
         r02 = new Ray(h02.point, Vector3.Reflect(r02.direction, h02.normal));
@@ -101,8 +105,8 @@ public class LaserGunImprovedMesh : MonoBehaviour {
 		{
             if ((h.transform.root.tag == "Mirror") && (h02.transform.root.tag == "Mirror"))
 			{
-				// Every deeper call rewrites slots 0 to 3, so those slots hold only the latest
-				// mirror pair. jumpN rises by one per mirror.
+				// Each deeper call writes its mirror pair and quad past the earlier ones. jumpN
+				// rises by one per mirror.
 				jumpN++;
                 AddLeight = true;
                 VerticesCount+=2;
@@ -115,24 +119,25 @@ public class LaserGunImprovedMesh : MonoBehaviour {
 
                 Debug.DrawRay(h02.point, r02.origin - h02.point, Color.green);
 
-				lineRenderer.SetVertexCount(jumpN+4);
-				lineRenderer.SetPosition(jumpN+3, h.point);
+				lineRenderer.SetVertexCount(jumpN+3);
+				lineRenderer.SetPosition(jumpN+2, h.point);
 
                 
                 Vector3 ReflectPoint01_2 = transform.InverseTransformPoint(h.point);
                 Vector3 ReflectPoint02_2 = transform.InverseTransformPoint(h02.point);
 
-                // The end hits fill slots 4 and 5, and triangles 3‑4‑5 and 5‑2‑3 join the mirror
+                // The end hits fill the next pair's slots, 4 and 5 after one mirror, and triangles
+                // 3‑4‑5 and 5‑2‑3, moved on by two slots per further mirror, join the last mirror
                 // pair to the end pair.
-                vertices[5] = ReflectPoint01_2;
-                vertices[4] = ReflectPoint02_2;
+                vertices[5 + jumpN * 2 - jumpN % 2] = ReflectPoint01_2;
+                vertices[4 + jumpN * 2 + jumpN % 2] = ReflectPoint02_2;
 
-                triangles[6] = 3;
-                triangles[7] = 4;
-                triangles[8] = 5;
-                triangles[9] = 5;
-                triangles[10] = 2;
-                triangles[11] = 3;
+                triangles[6 + jumpN * 6] = 3 + jumpN * 2;
+                triangles[7 + jumpN * 6] = 4 + jumpN * 2;
+                triangles[8 + jumpN * 6] = 5 + jumpN * 2;
+                triangles[9 + jumpN * 6] = 5 + jumpN * 2;
+                triangles[10 + jumpN * 6] = 2 + jumpN * 2;
+                triangles[11 + jumpN * 6] = 3 + jumpN * 2;
 
 
 			}
@@ -149,29 +154,34 @@ public class LaserGunImprovedMesh : MonoBehaviour {
             jumpN = 0;
             VerticesCount = 4;
             TrianglesCount = 6;
+            AddLeight = true;
+            vertices = new Vector3[0];
+            triangles = new int[0];
             RayVector = new Vector3(Mathf.Cos(transform.rotation.eulerAngles.z * Mathf.Deg2Rad), Mathf.Sin(transform.rotation.eulerAngles.z * Mathf.Deg2Rad), 0);
             RaycastHit hit;
             RaycastHit hit02;
 
             Vector3 RayVector02 = new Vector3(Mathf.Cos(transform.rotation.eulerAngles.z * Mathf.Deg2Rad), Mathf.Sin(transform.rotation.eulerAngles.z * Mathf.Deg2Rad), 0);
 
-            Ray ray = new Ray(new Vector3(transform.position.x, transform.position.y + 0.05f, transform.position.z), RayVector);
-            Ray ray02 = new Ray(new Vector3(transform.position.x, transform.position.y - 0.05f, transform.position.z), RayVector);
+            // The edge rays start where the mesh's gun edge is, 0.05 either side in local y.
+            Ray ray = new Ray(transform.TransformPoint(new Vector3(0, 0.05f, 0)), RayVector);
+            Ray ray02 = new Ray(transform.TransformPoint(new Vector3(0, -0.05f, 0)), RayVector);
 
-            Debug.DrawRay(new Vector3(transform.position.x, transform.position.y + 0.05f, transform.position.z), RayVector * 100, Color.green);
-            Debug.DrawRay(new Vector3(transform.position.x, transform.position.y - 0.05f, transform.position.z), RayVector * 100, Color.green);
+            Debug.DrawRay(ray.origin, RayVector * 100, Color.green);
+            Debug.DrawRay(ray02.origin, RayVector * 100, Color.green);
 
             
 
             lineRenderer.SetPosition(0, transform.position);
 
 
-            if (Physics.Raycast(ray, out hit, 100) && Physics.Raycast(ray02, out hit02, 100))
+            if (!Physics.Raycast(ray, out hit, 100)) hit.point = ray.GetPoint(100);
+            if (!Physics.Raycast(ray02, out hit02, 100)) hit02.point = ray02.GetPoint(100);
             {
 
                 // A mirror counts only when both edges hit one; otherwise the single quad below is
                 // built.
-                if (hit.transform.root.tag == "Mirror" && hit02.transform.root.tag == "Mirror")
+                if (hit.transform != null && hit02.transform != null && hit.transform.root.tag == "Mirror" && hit02.transform.root.tag == "Mirror")
                 {
 					ReflectRay(ray, hit, ray02, hit02);
                 }
@@ -180,8 +190,6 @@ public class LaserGunImprovedMesh : MonoBehaviour {
                     lineRenderer.SetVertexCount(2);
                     lineRenderer.SetPosition(1, hit.point);
                         
-                    // Re-arms growth so that the next frame reaching a mirror allocates fresh
-                    // arrays from the counts reset above.
                     AddLeight = true;
 
 					vertices = new Vector3[VerticesCount];
@@ -229,8 +237,9 @@ public class LaserGunImprovedMesh : MonoBehaviour {
             }
 
         }
-        // Vertices are set before triangles so that new indices are checked against the new vertex
-        // count, and normals are then rebuilt from the triangles.
+        // The mesh is cleared first, so that a smaller vertex array is not checked against the
+        // last frame's triangles, and normals are then rebuilt from the triangles.
+        this.mesh.Clear();
         this.mesh.vertices = this.vertices;
         this.mesh.triangles = this.triangles;
         this.mesh.RecalculateNormals();

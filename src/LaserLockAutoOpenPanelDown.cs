@@ -24,7 +24,7 @@ public AudioSource Laser_Lock_Open;
 			StartCoroutine(SomeCoroutine()); 
 			LaserLockAnimationPlay = false;
 			if(!Laser_touch_lense_001.isPlaying & !Laser_touch_lense_002.isPlaying & !Laser_touch_lense_003.isPlaying & !LeserLockOpen == true) {SoundPlay();}
-			if(Main_Script.targettouchflag==false) {						
+			if(Main_Script.targettouchflag==false & LeserLockOpen == false) {						
 				Global.TotalScore += 200;
 		}
 		}
@@ -43,7 +43,7 @@ public AudioSource Laser_Lock_Open;
 			Laser_Lock_Open.Play();
   	 		}
 			else {
-				Emiter.emit = false;
+				Emiter.emit = Laser_Gun_Script.LaserLockEnable;
 				LaserLockAnimationPlay = true;
 				}
   	}

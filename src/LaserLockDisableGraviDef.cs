@@ -41,7 +41,7 @@ public AudioSource Laser_Lock_Open;
 					LaserLockAnimationPlay = true;
   	 		}
 			else {
-				Emiter.emit = false;
+				Emiter.emit = Laser_Gun_Script.LaserLockEnable;
 				LaserLockAnimationPlay = true;
 				}
   	}

@@ -79,7 +79,28 @@ namespace UnityEngine
 
 		public Vector3[] normals = new Vector3[0];
 
-		public Vector3[] vertices { get { return m_Vertices; } set { m_Vertices = value ?? new Vector3[0]; } }
+		// Fewer vertices than the triangles index are refused, as the engine refuses them.
+		public Vector3[] vertices
+		{
+			get { return m_Vertices; }
+			set
+			{
+				value = value ?? new Vector3[0];
+				if (m_Triangles.Any(i => i >= value.Length))
+				{
+					Console.Error.WriteLine("Mesh.vertices: the triangles index more vertices than given");
+					return;
+				}
+				m_Vertices = value;
+			}
+		}
+
+		public void Clear()
+		{
+			m_Vertices = new Vector3[0];
+			m_Triangles = new int[0];
+			normals = new Vector3[0];
+		}
 
 		// Indices past the vertices are refused, as the engine refuses them.
 		public int[] triangles

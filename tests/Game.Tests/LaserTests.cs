@@ -27,7 +27,7 @@ public class LaserTests : GameTest
 		Level(1);
 		GameObject gun = Laser<LaserGun>("LaserGunLR");
 		GameObject mirror = Mirror(5, 0);
-		Box("ceiling", 5, 6, null, 0, 4, 1);
+		GameObject ceiling = Box("ceiling", 5, 6, null, 0, 4, 1);
 		Frames(2);
 		Vector3[] line = gun.GetComponent<LineRenderer>().Points;
 		Assert.Equal(3, line.Length);
@@ -47,6 +47,16 @@ public class LaserTests : GameTest
 		back.transform.parent.position = new Vector3(12, 0, Scenes.Z);
 		Frames(1);
 		Assert.Equal(9.5f, back.GetComponent<LineRenderer>().Points[1].x, 3);
+
+		Find("wallbox").active = false;
+		Frames(1);
+		Near(new Vector3(100, 0, Scenes.Z), gun.GetComponent<LineRenderer>().Points[1]);
+		Near(new Vector3(-88, 0, Scenes.Z), back.GetComponent<LineRenderer>().Points[1]);
+		mirror.active = true;
+		ceiling.active = false;
+		Frames(1);
+		line = gun.GetComponent<LineRenderer>().Points;
+		Near(line[1] + new Vector3(0, 100, 0), line[2]);
 	}
 
 	[Fact]
@@ -55,13 +65,25 @@ public class LaserTests : GameTest
 		Level(1);
 		LaserGunImproved gun = Laser<LaserGunImproved>("LaserGunLR").GetComponent<LaserGunImproved>();
 		GameObject lens = Box("lens", 5, 0, "Lens", 0, 1, 1);
-		Box("backstop", 9, 0, null, 0, 1, 4);
+		GameObject backstop = Box("backstop", 9, 0, null, 0, 1, 4);
 		Frames(2);
 		Assert.True(gun.LaserLockEnable);
 		Assert.Equal(4.5f, gun.GetComponent<LineRenderer>().Points[1].x, 3);
 		lens.active = false;
 		Frames(1);
 		Assert.False(gun.LaserLockEnable);
+		lens.active = true;
+		Frames(1);
+		lens.active = backstop.active = false;
+		Frames(1);
+		Assert.False(gun.LaserLockEnable);
+		Assert.Equal(100f, gun.GetComponent<LineRenderer>().Points[1].x, 3);
+		backstop.active = true;
+		backstop.tag = "Fitil";
+		Frames(1);
+		Assert.True(gun.LaunchRocket);
+		backstop.tag = null;
+		gun.LaunchRocket = false;
 
 		GameObject mirror = Mirror(5, 0);
 		GameObject fuse = Box("fuse", 5, 6, "Fitil", 0, 4, 1);
@@ -91,14 +113,50 @@ public class LaserTests : GameTest
 		Assert.Equal(4, mesh.normals.Length);
 
 		wall.active = false;
-		Mirror(5, 0);
-		Box("ceiling", 5, 6, null, 0, 4, 1);
+		GameObject mirror = Mirror(5, 0);
+		GameObject ceiling = Box("ceiling", 5, 6, null, 0, 4, 1);
 		Frames(1);
 		Assert.Equal(6, mesh.vertices.Length);
 		Assert.Equal(new[] { 0, 1, 2, 2, 3, 0, 3, 4, 5, 5, 2, 3 }, mesh.triangles);
 		Assert.Equal(5.5f, mesh.vertices[4].y, 3);
 		Assert.Equal(5.5f, mesh.vertices[5].y, 3);
 		Assert.Equal(6, mesh.normals.Length);
+		Vector3[] line = gun.GetComponent<LineRenderer>().Points;
+		Assert.Equal(3, line.Length);
+		Assert.Equal(5.5f, line[2].y, 3);
+
+		mirror.active = ceiling.active = false;
+		wall.active = true;
+		Frames(1);
+		Assert.Equal(4, mesh.vertices.Length);
+		mirror.active = ceiling.active = true;
+		wall.active = false;
+		Frames(1);
+		ceiling.active = false;
+		Frames(1);
+		Assert.Equal(new[] { 0, 1, 2, 2, 3, 0, 0, 0, 0, 0, 0, 0 }, mesh.triangles);
+
+		mirror.active = false;
+		Frames(1);
+		Assert.Equal(new Vector3(100, 0.05f, 0), mesh.vertices[2]);
+		Assert.Equal(new Vector3(100, 0.05f, Scenes.Z), gun.GetComponent<LineRenderer>().Points[1]);
+
+		mirror.active = true;
+		Mirror(5, 6);
+		Box("wallbox", 12, 6, null, 0, 1, 4);
+		Frames(1);
+		Assert.Equal(new[] { 0, 1, 2, 2, 3, 0, 2, 3, 4, 4, 5, 2, 5, 6, 7, 7, 4, 5 }, mesh.triangles);
+		Assert.Equal(0.05f, mesh.vertices[2].y, 3);
+		Assert.InRange(mesh.vertices[5].y, 5.5f, 6f);
+		Assert.Equal(11.5f, mesh.vertices[6].x, 3);
+		Assert.All(mesh.normals, n => Assert.Equal(-1f, n.z, 3));
+
+		gun.transform.parent.rotation = Quaternion.Euler(0, 0, 90);
+		gun.transform.parent.position = new Vector3(-20, 0, Scenes.Z);
+		Box("roof", -20, 9, null, 0, 4, 1);
+		Frames(1);
+		Assert.Equal(0.05f, mesh.vertices[2].y, 3);
+		Assert.Equal(-0.05f, mesh.vertices[3].y, 3);
 	}
 
 	static GameObject Lock<T>(LaserGunImproved gun) where T : MonoBehaviour, new()
@@ -144,11 +202,15 @@ public class LaserTests : GameTest
 		Assert.False(script.open_panel.rigidbody.isKinematic);
 		Frames(2);
 		Assert.True(script.open_panel.rigidbody.velocity.y < -0.4f * 1.5f);
-		Frames(1);
-		Assert.Equal(1100, Global.TotalScore);
+		for (int i = 0; i < 30; i++)
+		{
+			Frames(1);
+			Assert.True(script.Emiter.emit);
+		}
+		Assert.Equal(900, Global.TotalScore);
 		main.targettouchflag = true;
 		Frames(25);
-		Assert.Equal(1100, Global.TotalScore);
+		Assert.Equal(900, Global.TotalScore);
 
 		GameObject fieldLock = Lock<LaserLockDisableGraviDef>(gun);
 		LaserLockDisableGraviDef field = fieldLock.GetComponent<LaserLockDisableGraviDef>();
@@ -157,7 +219,7 @@ public class LaserTests : GameTest
 		field.colliderFF = Make("fieldbox", 0, 0, null, typeof(BoxCollider));
 		field.Gravi_Def.Play();
 		Frames(27);
-		Assert.Equal(1600, Global.TotalScore);
+		Assert.Equal(1400, Global.TotalScore);
 		Assert.False(field.ForceFieldEmitter.emit || field.colliderFF.active || field.Gravi_Def.isPlaying);
 		Assert.True(field.Gravi_Def_OFF.isPlaying && fieldLock.animation.isPlaying);
 	}
