@@ -24,6 +24,7 @@ void Awake()
 				Global.TotalScore += 500;
 			}
     		transform.root.animation.Play();
+    		SoundPlay();
     	move_panel = true;
     	push_the_button = false; //заставит кнопку работать только в одну сторону
     	if(BTNLFTLefl.push_the_button == false) 

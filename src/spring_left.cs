@@ -1,8 +1,7 @@
 /*
  * Pushes whatever hits the spring face toward negative x. A collision whose first contact normal
  * equals (1,0,0) starts the spring animation and a random sound if the animation is idle, then
- * arms a flag. The next FixedUpdate uses that flag to push the root of the last object that
- * collided.
+ * arms a flag. The next FixedUpdate uses that flag to push the root of the object that armed it.
  */
 using System;
 using UnityEngine;
@@ -24,10 +23,10 @@ public class spring_left : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        //スプリングと触れたオブジェクトの情報を格納しておく
-        collisiongameobject = collision.transform.root;
         //アニメーションが再生済みかどうかのフラグを判定
         if (collision.contacts[0].normal==new Vector3(1, 0, 0) && animationflag == false) {
+            //スプリングと触れたオブジェクトの情報を格納しておく
+            collisiongameobject = collision.transform.root;
             //何のアニメーションも再生されていないかを確認し、アニメーション再生
             if (transform.root.animation.isPlaying == false) {
                 transform.root.animation.Play();

@@ -1,7 +1,7 @@
 /*
  * Pushes colliding objects toward positive x, and plays no sound. A collision whose first contact
  * normal equals (-1,0,0) starts the root animation if it is idle and arms a flag. The next
- * FixedUpdate then pushes the root of the last object that collided.
+ * FixedUpdate then pushes the root of the object that armed it.
  */
 using UnityEngine;
 
@@ -19,10 +19,10 @@ public class spring_right : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        //スプリングと触れたオブジェクトの情報を格納しておく
-        collisiongameobject = collision.transform.root;
         //アニメーションが再生済みかどうかのフラグを判定
         if (collision.contacts[0].normal==new Vector3(-1, 0, 0) && animationflag == false) {
+            //スプリングと触れたオブジェクトの情報を格納しておく
+            collisiongameobject = collision.transform.root;
             //何のアニメーションも再生されていないかを確認し、アニメーション再生
             if (transform.root.animation.isPlaying == false) {
                 transform.root.animation.Play();

@@ -1,8 +1,8 @@
 /*
  * Throws colliding objects upward with a sideways part taken from their approach, using a force
  * set by ForceOfSpring. A hit whose first contact normal equals (0,-1,0) starts the idle animation
- * and a random sound, then arms a flag. The next FixedUpdate applies one push to the last root
- * that collided.
+ * and a random sound, then arms a flag. The next FixedUpdate applies one push to the root that
+ * armed it.
  */
 using System;
 using UnityEngine;
@@ -26,17 +26,16 @@ public class spring_up : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        //スプリングと触れたオブジェクトの情報を格納しておく
-        collisiongameobject = collision.transform.root;
-
-        //スプリングと触れたオブジェクトの速度ベクトルを取得
-        relvelocity = collision.relativeVelocity;
-        // For example, a relativeVelocity of (3,-4,0) normalizes to (0.6,-0.8,0) and is negated to
-        // (-0.6,0.8,0). FixedUpdate then pushes with (-0.6,1,0)*1500 = (-900,1500,0). This runs on
-        // every collision, qualifying or not.
-        relvelocity = relvelocity.normalized * -1;
         //アニメーションが再生済みかどうかのフラグを判定
         if (collision.contacts[0].normal==new Vector3(0, -1, 0) && animationflag == false) {
+            //スプリングと触れたオブジェクトの情報を格納しておく
+            collisiongameobject = collision.transform.root;
+
+            //スプリングと触れたオブジェクトの速度ベクトルを取得
+            relvelocity = collision.relativeVelocity;
+            // For example, a relativeVelocity of (3,-4,0) normalizes to (0.6,-0.8,0) and is negated
+            // to (-0.6,0.8,0). FixedUpdate then pushes with (-0.6,1,0)*1500 = (-900,1500,0).
+            relvelocity = relvelocity.normalized * -1;
             //何のアニメーションも再生されていないかを確認し、アニメーション再生
             if (transform.root.animation.isPlaying == false) {
                 transform.root.animation.Play();

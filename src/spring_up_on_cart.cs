@@ -44,17 +44,16 @@ public class spring_up_on_cart : MonoBehaviour
 
 	private void OnCollisionEnter(Collision collision)
 	{
-		// These are recorded for every collision before the test, so they always hold the latest
-		// collider, even one that did not qualify.
-		this.collisiongameobject = collision.transform.root;
-		this.relvelocity = collision.relativeVelocity;
-		// The reversed unit relative velocity; only its x is used later, as the sideways part of
-		// the launch.
-		this.relvelocity = this.relvelocity.normalized * -1f;
 		// The first contact normal must equal straight down, which means the doll is touching from
 		// above. The animationflag check blocks a second trigger before FixedUpdate has run.
 		if (collision.transform.root.tag == "Doll" & (collision.contacts[0].normal == new Vector3(0f, -1f, 0f)) && !this.animationflag)
 		{
+			// Only the doll that arms the launch is recorded, so a later collider cannot take it.
+			this.collisiongameobject = collision.transform.root;
+			this.relvelocity = collision.relativeVelocity;
+			// The reversed unit relative velocity; only its x is used later, as the sideways part of
+			// the launch.
+			this.relvelocity = this.relvelocity.normalized * -1f;
 			// The sound plays only with a fresh animation, but the launch is armed even if the
 			// animation is already playing.
 			if (!this.Spring_up.animation.isPlaying)
