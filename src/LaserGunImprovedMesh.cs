@@ -189,8 +189,6 @@ public class LaserGunImprovedMesh : MonoBehaviour {
                 {
                     lineRenderer.SetVertexCount(2);
                     lineRenderer.SetPosition(1, hit.point);
-                        
-                    AddLeight = true;
 
 					vertices = new Vector3[VerticesCount];
 					triangles = new int[TrianglesCount];
