@@ -23,8 +23,4 @@ public class Cart : MonoBehaviour
 			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -13.89363f);
 		}
 	}
-
-	public Cart()
-	{
-	}
 }

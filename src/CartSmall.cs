@@ -58,8 +58,4 @@ public class CartSmall : MonoBehaviour
 			base.transform.rotation = this.CartRotation;
 		}
 	}
-
-	public CartSmall()
-	{
-	}
 }

@@ -42,8 +42,4 @@ public class CartSmall_02 : MonoBehaviour
 			base.transform.rotation = this.CartRotation;
 		}
 	}
-
-	public CartSmall_02()
-	{
-	}
 }

@@ -71,8 +71,4 @@ public class CartWithGun : MonoBehaviour
 			base.rigidbody.AddForce(-this.Main_script.PushkaScript.ShootingVector * this.Main_script.PushkaScript.finalforce * this.Main_script.PushkaScript.shootForce * 10f);
 		}
 	}
-
-	public CartWithGun()
-	{
-	}
 }

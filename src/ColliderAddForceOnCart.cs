@@ -37,8 +37,4 @@ public class ColliderAddForceOnCart : MonoBehaviour
 	private void Update()
 	{
 	}
-
-	public ColliderAddForceOnCart()
-	{
-	}
 }

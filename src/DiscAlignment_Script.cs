@@ -32,8 +32,4 @@ public class DiscAlignment_Script : MonoBehaviour
 			base.transform.position = new Vector3(base.transform.position.x, this.ColliderCenterPoint.y - this.CorrespondingCollider.suspensionDistance, base.transform.position.z);
 		}
 	}
-
-	public DiscAlignment_Script()
-	{
-	}
 }

@@ -58,8 +58,4 @@ public class ForceOnCart : MonoBehaviour
 		// zero.
 		base.rigidbody.AddForce(this.ForceOnCartVector * this.CartForce);
 	}
-
-	public ForceOnCart()
-	{
-	}
 }

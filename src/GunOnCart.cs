@@ -25,8 +25,4 @@ public class GunOnCart : MonoBehaviour
 		this.CartStartPosition = this.Cart.transform.position;
 		base.transform.position += this.CartDifferencetp;
 	}
-
-	public GunOnCart()
-	{
-	}
 }

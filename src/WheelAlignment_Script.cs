@@ -36,8 +36,4 @@ public class WheelAlignment_Script : MonoBehaviour
 		// 10 rpm adds 60° each second, scaled by the frame time.
 		this.RotationValue += this.CorrespondingCollider.rpm * 6f * Time.deltaTime;
 	}
-
-	public WheelAlignment_Script()
-	{
-	}
 }

@@ -74,8 +74,4 @@ public class button_start_engine : MonoBehaviour
 			this.Cart.AddForce(Vector3.right * this.CartForce);
 		}
 	}
-
-	public button_start_engine()
-	{
-	}
 }

@@ -92,8 +92,4 @@ public class spring_up_on_cart : MonoBehaviour
 			this.animationflag = false;
 		}
 	}
-
-	public spring_up_on_cart()
-	{
-	}
 }
