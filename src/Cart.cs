@@ -12,15 +12,15 @@ public class Cart : MonoBehaviour
 
 	private void Start()
 	{
-		base.rigidbody.centerOfMass = new Vector3(base.rigidbody.centerOfMass.x + 1.5f, base.rigidbody.centerOfMass.y - 1.5f, base.rigidbody.centerOfMass.z);
+		rigidbody.centerOfMass = new Vector3(rigidbody.centerOfMass.x + 1.5f, rigidbody.centerOfMass.y - 1.5f, rigidbody.centerOfMass.z);
 	}
 
 	private void Update()
 	{
 		// The exact float comparison means any drift, however small, is undone.
-		if (base.transform.position.z != -13.89363f)
+		if (transform.position.z != -13.89363f)
 		{
-			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -13.89363f);
+			transform.position = new Vector3(transform.position.x, transform.position.y, -13.89363f);
 		}
 	}
 }

@@ -25,17 +25,17 @@ public class CartSmall : MonoBehaviour
 
 	private void Start()
 	{
-		base.rigidbody.centerOfMass = new Vector3(base.rigidbody.centerOfMass.x - 0.015f, base.rigidbody.centerOfMass.y - 1f, base.rigidbody.centerOfMass.z);
+		rigidbody.centerOfMass = new Vector3(rigidbody.centerOfMass.x - 0.015f, rigidbody.centerOfMass.y - 1f, rigidbody.centerOfMass.z);
 		// Found by name, so a scene object called MainScriptObject with a MainScript component
 		// must exist before Start.
-		this.Main_Script = GameObject.Find("MainScriptObject").GetComponent<MainScript>();
+		Main_Script = GameObject.Find("MainScriptObject").GetComponent<MainScript>();
 	}
 
 	private void OnCollisionEnter(Collision collision)
 	{
 		// The single & evaluates both sides. Every separate contact from a Doll-rooted object adds
 		// 10 while targettouchflag is false.
-		if (collision.transform.root.tag == "Doll" & !this.Main_Script.targettouchflag)
+		if (collision.transform.root.tag == "Doll" & !Main_Script.targettouchflag)
 		{
 			Global.TotalScore += 10;
 		}
@@ -43,19 +43,19 @@ public class CartSmall : MonoBehaviour
 
 	private void Update()
 	{
-		if (base.transform.position.z != -13.89363f)
+		if (transform.position.z != -13.89363f)
 		{
-			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -13.89363f);
+			transform.position = new Vector3(transform.position.x, transform.position.y, -13.89363f);
 		}
 		// Any nonzero yaw rebuilds the rotation. The current z roll is kept and x and y are taken
 		// from CartOriginalRotation.
-		if (base.transform.rotation.eulerAngles.y != 0f)
+		if (transform.rotation.eulerAngles.y != 0f)
 		{
-			this.xRotation = this.CartOriginalRotation.eulerAngles.x;
-			this.yRotation = this.CartOriginalRotation.eulerAngles.y;
-			this.zRotation = base.transform.rotation.eulerAngles.z;
-			this.CartRotation.eulerAngles = new Vector3(this.xRotation, this.yRotation, this.zRotation);
-			base.transform.rotation = this.CartRotation;
+			xRotation = CartOriginalRotation.eulerAngles.x;
+			yRotation = CartOriginalRotation.eulerAngles.y;
+			zRotation = transform.rotation.eulerAngles.z;
+			CartRotation.eulerAngles = new Vector3(xRotation, yRotation, zRotation);
+			transform.rotation = CartRotation;
 		}
 	}
 }

@@ -22,24 +22,24 @@ public class CartSmall_02 : MonoBehaviour
 
 	private void Start()
 	{
-		base.rigidbody.centerOfMass = new Vector3(base.rigidbody.centerOfMass.x, base.rigidbody.centerOfMass.y, base.rigidbody.centerOfMass.z);
+		rigidbody.centerOfMass = new Vector3(rigidbody.centerOfMass.x, rigidbody.centerOfMass.y, rigidbody.centerOfMass.z);
 	}
 
 	private void Update()
 	{
-		if (base.transform.position.z != -13.89363f)
+		if (transform.position.z != -13.89363f)
 		{
-			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -13.89363f);
+			transform.position = new Vector3(transform.position.x, transform.position.y, -13.89363f);
 		}
 		// The check runs only when y differs from exactly 0, so a cart that is already flat is
 		// left untouched.
-		if (base.transform.rotation.eulerAngles.y != 0f)
+		if (transform.rotation.eulerAngles.y != 0f)
 		{
-			this.xRotation = this.CartOriginalRotation.eulerAngles.x;
-			this.yRotation = this.CartOriginalRotation.eulerAngles.y;
-			this.zRotation = base.transform.rotation.eulerAngles.z;
-			this.CartRotation.eulerAngles = new Vector3(this.xRotation, this.yRotation, this.zRotation);
-			base.transform.rotation = this.CartRotation;
+			xRotation = CartOriginalRotation.eulerAngles.x;
+			yRotation = CartOriginalRotation.eulerAngles.y;
+			zRotation = transform.rotation.eulerAngles.z;
+			CartRotation.eulerAngles = new Vector3(xRotation, yRotation, zRotation);
+			transform.rotation = CartRotation;
 		}
 	}
 }

@@ -22,42 +22,42 @@ public class CartWithGun : MonoBehaviour
 	private void Awake()
 	{
 		// Looked up in Awake so Main_script is ready before the first Update or FixedUpdate.
-		this.Main_script = GameObject.Find("MainScriptObject").GetComponent<MainScript>();
+		Main_script = GameObject.Find("MainScriptObject").GetComponent<MainScript>();
 	}
 
 	private void Start()
 	{
-		base.rigidbody.centerOfMass = new Vector3(base.rigidbody.centerOfMass.x, base.rigidbody.centerOfMass.y - 1.5f, base.rigidbody.centerOfMass.z);
+		rigidbody.centerOfMass = new Vector3(rigidbody.centerOfMass.x, rigidbody.centerOfMass.y - 1.5f, rigidbody.centerOfMass.z);
 	}
 
 	private void Update()
 	{
-		if (base.transform.position.z != -13.89363f)
+		if (transform.position.z != -13.89363f)
 		{
-			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -13.89363f);
+			transform.position = new Vector3(transform.position.x, transform.position.y, -13.89363f);
 		}
-		if (base.transform.rotation.eulerAngles.y != 0f)
+		if (transform.rotation.eulerAngles.y != 0f)
 		{
-			this.xRotation = this.CartOriginalRotation.eulerAngles.x;
-			this.yRotation = this.CartOriginalRotation.eulerAngles.y;
-			this.zRotation = base.transform.rotation.eulerAngles.z;
-			this.CartRotation.eulerAngles = new Vector3(this.xRotation, this.yRotation, this.zRotation);
-			base.transform.rotation = this.CartRotation;
+			xRotation = CartOriginalRotation.eulerAngles.x;
+			yRotation = CartOriginalRotation.eulerAngles.y;
+			zRotation = transform.rotation.eulerAngles.z;
+			CartRotation.eulerAngles = new Vector3(xRotation, yRotation, zRotation);
+			transform.rotation = CartRotation;
 		}
 		// 0.0174532924 converts degrees to radians, so the sign of the sine tells which half of
 		// the circle z is in. For a negative sine (z in 180–360), 360 is subtracted to make the
 		// roll negative. For example, z=350 gives -10, so R=132 and L=253.
-		if (Mathf.Sin(base.transform.rotation.eulerAngles.z * 0.0174532924f) < 0f)
+		if (Mathf.Sin(transform.rotation.eulerAngles.z * 0.0174532924f) < 0f)
 		{
-			this.Main_script.PushkaScript.pushkarotationR = 122f - (base.transform.rotation.eulerAngles.z - 360f);
-			this.Main_script.PushkaScript.pushkarotationL = 243f - (base.transform.rotation.eulerAngles.z - 360f);
+			Main_script.PushkaScript.pushkarotationR = 122f - (transform.rotation.eulerAngles.z - 360f);
+			Main_script.PushkaScript.pushkarotationL = 243f - (transform.rotation.eulerAngles.z - 360f);
 		}
 		// For a positive sine (z in 0–180), z is used directly. For example, z=10 gives R=112 and
 		// L=233. When the sine is exactly zero, neither branch runs and the previous values stay.
-		if (Mathf.Sin(base.transform.rotation.eulerAngles.z * 0.0174532924f) > 0f)
+		if (Mathf.Sin(transform.rotation.eulerAngles.z * 0.0174532924f) > 0f)
 		{
-			this.Main_script.PushkaScript.pushkarotationR = 122f - base.transform.rotation.eulerAngles.z;
-			this.Main_script.PushkaScript.pushkarotationL = 243f - base.transform.rotation.eulerAngles.z;
+			Main_script.PushkaScript.pushkarotationR = 122f - transform.rotation.eulerAngles.z;
+			Main_script.PushkaScript.pushkarotationL = 243f - transform.rotation.eulerAngles.z;
 		}
 	}
 
@@ -66,9 +66,9 @@ public class CartWithGun : MonoBehaviour
 		bool flag = true;
 		// Both conditions must hold. The force is reapplied every physics step for as long as
 		// shootflag stays true.
-		if (this.Main_script.shootflag == flag & this.Main_script.whoisplayer == 1)
+		if (Main_script.shootflag == flag & Main_script.whoisplayer == 1)
 		{
-			base.rigidbody.AddForce(-this.Main_script.PushkaScript.ShootingVector * this.Main_script.PushkaScript.finalforce * this.Main_script.PushkaScript.shootForce * 10f);
+			rigidbody.AddForce(-Main_script.PushkaScript.ShootingVector * Main_script.PushkaScript.finalforce * Main_script.PushkaScript.shootForce * 10f);
 		}
 	}
 }

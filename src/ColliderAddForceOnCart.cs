@@ -22,14 +22,14 @@ public class ColliderAddForceOnCart : MonoBehaviour
 		{
 			// Only the first entry ever uses CartForceFirstTouch. The flag is never reset, so
 			// every later entry uses CartForce.
-			if (!this.firsttouch)
+			if (!firsttouch)
 			{
-				collision.transform.root.rigidbody.AddForce(Vector3.right * (float)this.CartForceFirstTouch);
-				this.firsttouch = true;
+				collision.transform.root.rigidbody.AddForce(Vector3.right * (float)CartForceFirstTouch);
+				firsttouch = true;
 			}
 			else
 			{
-				collision.transform.root.rigidbody.AddForce(Vector3.right * (float)this.CartForce);
+				collision.transform.root.rigidbody.AddForce(Vector3.right * (float)CartForce);
 			}
 		}
 	}

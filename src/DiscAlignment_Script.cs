@@ -19,17 +19,17 @@ public class DiscAlignment_Script : MonoBehaviour
 
 	private void Update()
 	{
-		this.ColliderCenterPoint = this.CorrespondingCollider.transform.TransformPoint(this.CorrespondingCollider.center);
-		if (Physics.Raycast(this.ColliderCenterPoint, -this.CorrespondingCollider.transform.up, out this.hit, this.CorrespondingCollider.radius + this.CorrespondingCollider.suspensionDistance + this.RayCastOffset))
+		ColliderCenterPoint = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
+		if (Physics.Raycast(ColliderCenterPoint, -CorrespondingCollider.transform.up, out hit, CorrespondingCollider.radius + CorrespondingCollider.suspensionDistance + RayCastOffset))
 		{
 			// On a hit, the disc's y is the ground height plus the radius plus GroundOffset. For
 			// example, a hit at y=2 with radius 0.5 and offset 0 gives 2.5.
-			base.transform.position = new Vector3(base.transform.position.x, this.hit.point.y + this.CorrespondingCollider.radius + this.GroundOffset, base.transform.position.z);
+			transform.position = new Vector3(transform.position.x, hit.point.y + CorrespondingCollider.radius + GroundOffset, transform.position.z);
 		}
 		else
 		{
 			// With nothing in reach, the disc drops suspensionDistance below the collider center.
-			base.transform.position = new Vector3(base.transform.position.x, this.ColliderCenterPoint.y - this.CorrespondingCollider.suspensionDistance, base.transform.position.z);
+			transform.position = new Vector3(transform.position.x, ColliderCenterPoint.y - CorrespondingCollider.suspensionDistance, transform.position.z);
 		}
 	}
 }

@@ -25,7 +25,7 @@ public class ForceOnCart : MonoBehaviour
 	{
 		// Stored in Awake, before any physics has turned the object, so the rebuilt rotation keeps
 		// the starting x and y.
-		this.CartOriginalRotation = base.transform.rotation;
+		CartOriginalRotation = transform.rotation;
 	}
 
 	private void Start()
@@ -34,28 +34,28 @@ public class ForceOnCart : MonoBehaviour
 
 	private void Update()
 	{
-		if (base.transform.position.z != -13.89363f)
+		if (transform.position.z != -13.89363f)
 		{
-			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -13.89363f);
+			transform.position = new Vector3(transform.position.x, transform.position.y, -13.89363f);
 		}
-		if (base.transform.rotation.eulerAngles.y != 0f)
+		if (transform.rotation.eulerAngles.y != 0f)
 		{
-			this.xRotation = this.CartOriginalRotation.eulerAngles.x;
-			this.yRotation = this.CartOriginalRotation.eulerAngles.y;
-			this.zRotation = base.transform.rotation.eulerAngles.z;
-			this.CartRotation.eulerAngles = new Vector3(this.xRotation, this.yRotation, this.zRotation);
-			base.transform.rotation = this.CartRotation;
+			xRotation = CartOriginalRotation.eulerAngles.x;
+			yRotation = CartOriginalRotation.eulerAngles.y;
+			zRotation = transform.rotation.eulerAngles.z;
+			CartRotation.eulerAngles = new Vector3(xRotation, yRotation, zRotation);
+			transform.rotation = CartRotation;
 		}
 		// Only y is ever set, so the force is purely vertical. For example, z=30 gives 0.5, and
 		// z=330 gives -0.5, which pushes downward.
-		this.ForceOnCartVector.y = Mathf.Sin(base.transform.rotation.eulerAngles.z * 0.0174532924f);
-		print(this.ForceOnCartVector.y);
+		ForceOnCartVector.y = Mathf.Sin(transform.rotation.eulerAngles.z * 0.0174532924f);
+		print(ForceOnCartVector.y);
 	}
 
 	private void FixedUpdate()
 	{
 		// This uses whatever vector the most recent Update left. Before the first Update it is
 		// zero.
-		base.rigidbody.AddForce(this.ForceOnCartVector * this.CartForce);
+		rigidbody.AddForce(ForceOnCartVector * CartForce);
 	}
 }

@@ -14,15 +14,15 @@ public class GunOnCart : MonoBehaviour
 
 	private void Start()
 	{
-		this.CartStartPosition = this.Cart.transform.position;
+		CartStartPosition = Cart.transform.position;
 	}
 
 	private void Update()
 	{
 		// The difference must be taken before CartStartPosition is overwritten, or the step would
 		// always be zero.
-		this.CartDifferencetp = this.Cart.transform.position - this.CartStartPosition;
-		this.CartStartPosition = this.Cart.transform.position;
-		base.transform.position += this.CartDifferencetp;
+		CartDifferencetp = Cart.transform.position - CartStartPosition;
+		CartStartPosition = Cart.transform.position;
+		transform.position += CartDifferencetp;
 	}
 }

@@ -31,17 +31,17 @@ public class button_start_engine : MonoBehaviour
 
 	private void OnTriggerEnter(Collider collision)
 	{
-		if (this.push_the_button)
+		if (push_the_button)
 		{
 			Global.TotalScore += 500;
-			this.pannel_with_button.animation.Play();
-			this.propellerAnim.animation.Play();
-			this.SoundPlay();
-			this.propellerEmiter.emit = true;
-			this.addforcecollider.active = true;
+			pannel_with_button.animation.Play();
+			propellerAnim.animation.Play();
+			SoundPlay();
+			propellerEmiter.emit = true;
+			addforcecollider.active = true;
 			// Cleared last so the whole start sequence runs exactly once. This same flag also
 			// switches on the constant push.
-			this.push_the_button = false;
+			push_the_button = false;
 		}
 	}
 
@@ -55,23 +55,23 @@ public class button_start_engine : MonoBehaviour
 		int num = UnityEngine.Random.Range(1, 4);
 		if (num == 1)
 		{
-			this.Button_001.Play();
+			Button_001.Play();
 		}
 		if (num == 2)
 		{
-			this.Button_002.Play();
+			Button_002.Play();
 		}
 		if (num == 3)
 		{
-			this.Button_003.Play();
+			Button_003.Play();
 		}
 	}
 
 	private void FixedUpdate()
 	{
-		if (!this.push_the_button)
+		if (!push_the_button)
 		{
-			this.Cart.AddForce(Vector3.right * this.CartForce);
+			Cart.AddForce(Vector3.right * CartForce);
 		}
 	}
 }

@@ -30,38 +30,38 @@ public class spring_up_on_cart : MonoBehaviour
 
 	private void Start()
 	{
-		this.CartStartPosition = this.Cart.transform.position;
+		CartStartPosition = Cart.transform.position;
 	}
 
 	private void Update()
 	{
-		this.CartDifferencetp = this.Cart.transform.position - this.CartStartPosition;
-		this.CartStartPosition = this.Cart.transform.position;
+		CartDifferencetp = Cart.transform.position - CartStartPosition;
+		CartStartPosition = Cart.transform.position;
 		// The whole root is moved, not just this transform. The difference is taken before
 		// CartStartPosition is updated.
-		base.transform.root.position += this.CartDifferencetp;
+		transform.root.position += CartDifferencetp;
 	}
 
 	private void OnCollisionEnter(Collision collision)
 	{
 		// The first contact normal must equal straight down, which means the doll is touching from
 		// above. The animationflag check blocks a second trigger before FixedUpdate has run.
-		if (collision.transform.root.tag == "Doll" & (collision.contacts[0].normal == new Vector3(0f, -1f, 0f)) && !this.animationflag)
+		if (collision.transform.root.tag == "Doll" & (collision.contacts[0].normal == new Vector3(0f, -1f, 0f)) && !animationflag)
 		{
 			// Only the doll that arms the launch is recorded, so a later collider cannot take it.
-			this.collisiongameobject = collision.transform.root;
-			this.relvelocity = collision.relativeVelocity;
+			collisiongameobject = collision.transform.root;
+			relvelocity = collision.relativeVelocity;
 			// The reversed unit relative velocity; only its x is used later, as the sideways part of
 			// the launch.
-			this.relvelocity = this.relvelocity.normalized * -1f;
+			relvelocity = relvelocity.normalized * -1f;
 			// The sound plays only with a fresh animation, but the launch is armed even if the
 			// animation is already playing.
-			if (!this.Spring_up.animation.isPlaying)
+			if (!Spring_up.animation.isPlaying)
 			{
-				this.Spring_up.animation.Play();
-				this.SoundPlay();
+				Spring_up.animation.Play();
+				SoundPlay();
 			}
-			this.animationflag = true;
+			animationflag = true;
 		}
 	}
 
@@ -70,26 +70,26 @@ public class spring_up_on_cart : MonoBehaviour
 		int num = UnityEngine.Random.Range(1, 4);
 		if (num == 1)
 		{
-			this.Spring_001.Play();
+			Spring_001.Play();
 		}
 		if (num == 2)
 		{
-			this.Spring_002.Play();
+			Spring_002.Play();
 		}
 		if (num == 3)
 		{
-			this.Spring_003.Play();
+			Spring_003.Play();
 		}
 	}
 
 	private void FixedUpdate()
 	{
-		if (this.animationflag)
+		if (animationflag)
 		{
 			// The force is (x, 1, 0) times 1500. For example, x=0.6 gives (900, 1500, 0). The flag
 			// is cleared at once, so it is applied in a single step.
-			this.collisiongameobject.rigidbody.AddForce(new Vector3(this.relvelocity.x, 1f, 0f) * 1500f);
-			this.animationflag = false;
+			collisiongameobject.rigidbody.AddForce(new Vector3(relvelocity.x, 1f, 0f) * 1500f);
+			animationflag = false;
 		}
 	}
 }
