@@ -44,17 +44,17 @@ public class CartWithGun : MonoBehaviour
 			CartRotation.eulerAngles = new Vector3(xRotation, yRotation, zRotation);
 			transform.rotation = CartRotation;
 		}
-		// 0.0174532924 converts degrees to radians, so the sign of the sine tells which half of
+		// Deg2Rad converts degrees to radians, so the sign of the sine tells which half of
 		// the circle z is in. For a negative sine (z in 180–360), 360 is subtracted to make the
 		// roll negative. For example, z=350 gives -10, so R=132 and L=253.
-		if (Mathf.Sin(transform.rotation.eulerAngles.z * 0.0174532924f) < 0f)
+		if (Mathf.Sin(transform.rotation.eulerAngles.z * Mathf.Deg2Rad) < 0f)
 		{
 			Main_script.PushkaScript.pushkarotationR = 122f - (transform.rotation.eulerAngles.z - 360f);
 			Main_script.PushkaScript.pushkarotationL = 243f - (transform.rotation.eulerAngles.z - 360f);
 		}
 		// For a positive sine (z in 0–180), z is used directly. For example, z=10 gives R=112 and
 		// L=233. When the sine is exactly zero, neither branch runs and the previous values stay.
-		if (Mathf.Sin(transform.rotation.eulerAngles.z * 0.0174532924f) > 0f)
+		if (Mathf.Sin(transform.rotation.eulerAngles.z * Mathf.Deg2Rad) > 0f)
 		{
 			Main_script.PushkaScript.pushkarotationR = 122f - transform.rotation.eulerAngles.z;
 			Main_script.PushkaScript.pushkarotationL = 243f - transform.rotation.eulerAngles.z;
@@ -63,10 +63,9 @@ public class CartWithGun : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		bool flag = true;
 		// Both conditions must hold. The force is reapplied every physics step for as long as
 		// shootflag stays true.
-		if (Main_script.shootflag == flag & Main_script.whoisplayer == 1)
+		if (Main_script.shootflag == true & Main_script.whoisplayer == 1)
 		{
 			rigidbody.AddForce(-Main_script.PushkaScript.ShootingVector * Main_script.PushkaScript.finalforce * Main_script.PushkaScript.shootForce * 10f);
 		}

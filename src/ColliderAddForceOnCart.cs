@@ -24,12 +24,12 @@ public class ColliderAddForceOnCart : MonoBehaviour
 			// every later entry uses CartForce.
 			if (!firsttouch)
 			{
-				collision.transform.root.rigidbody.AddForce(Vector3.right * (float)CartForceFirstTouch);
+				collision.transform.root.rigidbody.AddForce(Vector3.right * CartForceFirstTouch);
 				firsttouch = true;
 			}
 			else
 			{
-				collision.transform.root.rigidbody.AddForce(Vector3.right * (float)CartForce);
+				collision.transform.root.rigidbody.AddForce(Vector3.right * CartForce);
 			}
 		}
 	}

@@ -48,7 +48,7 @@ public class ForceOnCart : MonoBehaviour
 		}
 		// Only y is ever set, so the force is purely vertical. For example, z=30 gives 0.5, and
 		// z=330 gives -0.5, which pushes downward.
-		ForceOnCartVector.y = Mathf.Sin(transform.rotation.eulerAngles.z * 0.0174532924f);
+		ForceOnCartVector.y = Mathf.Sin(transform.rotation.eulerAngles.z * Mathf.Deg2Rad);
 		print(ForceOnCartVector.y);
 	}
 

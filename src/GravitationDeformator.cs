@@ -10,7 +10,7 @@ public class GravitationDeformator : MonoBehaviour {
 	
 	void OnTriggerStay(Collider other){
 		if (other.transform.root.tag == "Doll" & !Main_Script.targettouchflag){
-		Global.TotalScore++;; //add score
+		Global.TotalScore++; //add score
 		}
 		Vector3 DolSwirll = new Vector3(transform.position.x - other.transform.root.position.x, transform.position.y - other.transform.root.position.y, transform.position.z - other.transform.root.position.z);
 		other.transform.rigidbody.AddForce(DolSwirll * 35);

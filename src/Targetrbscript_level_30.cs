@@ -34,10 +34,8 @@ public class Targetrbscript_level_30 : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-		const bool flag = true;
-		
         //主人公がお的に衝突した場合
-		if(collision.transform.root.tag=="Doll"&&touchflag==flag){
+		if(collision.transform.root.tag=="Doll"&&touchflag==true){
 			if(touchflag==true){
 		SoundPlay();
 			}

@@ -56,8 +56,7 @@ public class button_lift_down: MonoBehaviour {
   
   
   void Update () {
-		bool h = true;
-		if (move_panel == h & lift_panel.transform.position.y >= Lower_napr.transform.position.y)
+		if (move_panel == true & lift_panel.transform.position.y >= Lower_napr.transform.position.y)
 		{
 			lift_panel.transform.Translate (0 ,0, Time.deltaTime*5.0f, Lower_napr.transform);
 			} else {Lift_Down.Stop();}

@@ -52,8 +52,7 @@ void Awake()
 	}  
   
   void Update () {
-		bool h = true;
-		if (move_panel == h & lift_panel.transform.position.x <= Right_napr.transform.position.x)
+		if (move_panel == true & lift_panel.transform.position.x <= Right_napr.transform.position.x)
 		{lift_panel.transform.Translate (0 ,0, Time.deltaTime*5.0f, Right_napr.transform);
 		} else {Lift_Up.Stop();}
 }

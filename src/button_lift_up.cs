@@ -54,8 +54,7 @@ void Awake () {
   
   
   void Update () {
-		bool h = true;
-		if (move_panel == h & lift_panel.transform.position.y <= Upper_napr.transform.position.y)
+		if (move_panel == true & lift_panel.transform.position.y <= Upper_napr.transform.position.y)
 		{lift_panel.transform.Translate (0 ,0, -Time.deltaTime*5.0f, Upper_napr.transform);
 		} else {Lift_Up.Stop();}
 

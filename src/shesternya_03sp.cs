@@ -14,7 +14,7 @@ public class shesternya_03sp : MonoBehaviour {
 	void Update () {
 		transformrotation = transform.rotation;
         target_rotation = PushkaScript.transform.rotation.eulerAngles.z * 1.6f;
-        transformrotation.eulerAngles = new Vector3(0, 0, PushkaScript.transform.rotation.eulerAngles.z * 1.6f);
+        transformrotation.eulerAngles = new Vector3(0, 0, target_rotation);
 		transform.rotation = transformrotation;
 	}
 }

@@ -41,7 +41,7 @@ public class thirdpuskascript : Pushka_script {
                 RagdollStartPosition = transform.position;
                 RagdollStartPosition = transform.position + ShootingVector * 2.5f;
                 ExplosionStartPosition = transform.position;
-                ExplosionStartPosition = transform.position + ShootingVector * 2f; ;
+                ExplosionStartPosition = transform.position + ShootingVector * 2f;
 
                 float axis_x = Mathf.Abs(Mathf.Abs(torsoPoint.x) * Mathf.Sin((transform.rotation.eulerAngles.z) * Mathf.Deg2Rad));
 
