@@ -12,8 +12,8 @@ public class GravitationDeformator : MonoBehaviour {
 		if (other.transform.root.tag == "Doll" & !Main_Script.targettouchflag){
 		Global.TotalScore++; //add score
 		}
-		Vector3 DolSwirll = new Vector3(transform.position.x - other.transform.root.position.x, transform.position.y - other.transform.root.position.y, transform.position.z - other.transform.root.position.z);
-		other.transform.rigidbody.AddForce(DolSwirll * 35);
+		Vector3 DollSwirl = new Vector3(transform.position.x - other.transform.root.position.x, transform.position.y - other.transform.root.position.y, transform.position.z - other.transform.root.position.z);
+		other.transform.rigidbody.AddForce(DollSwirl * 35);
 	}
 	
 	void FixedUpdate () {

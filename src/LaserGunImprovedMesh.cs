@@ -24,12 +24,12 @@ public class LaserGunImprovedMesh : MonoBehaviour {
 
     /// <summary>
     /// These counts are the array sizes before the next growth, and Update resets them to one quad,
-    /// empties the arrays and sets AddLeight. While AddLeight is true, the next ReflectRay call
+    /// empties the arrays and sets AddLength. While AddLength is true, the next ReflectRay call
     /// grows the arrays, keeping what the earlier calls of the frame wrote.
     /// </summary>
     private int VerticesCount = 4;
     private int TrianglesCount = 6;
-    private bool AddLeight = true;
+    private bool AddLength = true;
 
 
     private Vector3 RayVector;
@@ -62,11 +62,11 @@ public class LaserGunImprovedMesh : MonoBehaviour {
 
         // On the first call after a reset this gives 4 + 2 = 6 vertices and 6 + 6 = 12 indices,
         // which holds the gun-to-mirror quad plus one more.
-        if (AddLeight)
+        if (AddLength)
         {
             System.Array.Resize(ref vertices, VerticesCount + 2);
             System.Array.Resize(ref triangles, TrianglesCount + 6);
-            AddLeight = false;
+            AddLength = false;
         }
 
 
@@ -108,7 +108,7 @@ public class LaserGunImprovedMesh : MonoBehaviour {
 				// Each deeper call writes its mirror pair and quad past the earlier ones. jumpN
 				// rises by one per mirror.
 				jumpN++;
-                AddLeight = true;
+                AddLength = true;
                 VerticesCount+=2;
                 TrianglesCount+=6;
 				ReflectRay(r, h, r02, h02);
@@ -154,7 +154,7 @@ public class LaserGunImprovedMesh : MonoBehaviour {
             jumpN = 0;
             VerticesCount = 4;
             TrianglesCount = 6;
-            AddLeight = true;
+            AddLength = true;
             vertices = new Vector3[0];
             triangles = new int[0];
             RayVector = new Vector3(Mathf.Cos(transform.rotation.eulerAngles.z * Mathf.Deg2Rad), Mathf.Sin(transform.rotation.eulerAngles.z * Mathf.Deg2Rad), 0);

@@ -5,7 +5,7 @@ public class LaserLockAutoOpenPanelDown : MonoBehaviour {
 public Transform open_panel;
 public ParticleEmitter Emiter;
 public LaserGunImproved Laser_Gun_Script;
-bool LeserLockOpen = false;
+bool LaserLockOpen = false;
 bool LaserLockAnimationPlay = true;
 public Vector3 ForceForOpen = Vector3.down;
 private MainScript Main_Script;
@@ -21,24 +21,24 @@ public AudioSource Laser_Lock_Open;
 	void Update () {
 		if(Laser_Gun_Script.LaserLockEnable == true & LaserLockAnimationPlay == true) {
 			Emiter.emit = true;
-			StartCoroutine(SomeCoroutine()); 
+			StartCoroutine(LaserLockOpenCoroutine()); 
 			LaserLockAnimationPlay = false;
-			if(!Laser_touch_lense_001.isPlaying & !Laser_touch_lense_002.isPlaying & !Laser_touch_lense_003.isPlaying & !LeserLockOpen == true) {SoundPlay();}
-			if(Main_Script.targettouchflag==false & LeserLockOpen == false) {						
+			if(!Laser_touch_lense_001.isPlaying & !Laser_touch_lense_002.isPlaying & !Laser_touch_lense_003.isPlaying & !LaserLockOpen == true) {SoundPlay();}
+			if(Main_Script.targettouchflag==false & LaserLockOpen == false) {						
 				Global.TotalScore += 200;
 		}
 		}
 	}
 	
-	IEnumerator SomeCoroutine() {
+	IEnumerator LaserLockOpenCoroutine() {
 		yield return new WaitForSeconds(0.5f);
-			if(Laser_Gun_Script.LaserLockEnable == true & LeserLockOpen == false) {
+			if(Laser_Gun_Script.LaserLockEnable == true & LaserLockOpen == false) {
 					if(Main_Script.targettouchflag==false) {						
 						Global.TotalScore += 500;
 					}
   			transform.root.animation.Play();
   			open_panel.rigidbody.isKinematic = false;
-  			LeserLockOpen = true;
+  			LaserLockOpen = true;
   			LaserLockAnimationPlay = true;
 			Laser_Lock_Open.Play();
   	 		}
@@ -56,6 +56,6 @@ public AudioSource Laser_Lock_Open;
 	}
 	
 	void FixedUpdate() {
-		if(LeserLockOpen) {open_panel.rigidbody.AddForce(ForceForOpen*20.0f);}
+		if(LaserLockOpen) {open_panel.rigidbody.AddForce(ForceForOpen*20.0f);}
 	}
 }

@@ -5,7 +5,7 @@ public class LaserLockDisableGraviDef : MonoBehaviour {
 
 public ParticleEmitter Emiter;
 public LaserGunImproved Laser_Gun_Script;
-bool LeserLockOpen = false;
+bool LaserLockOpen = false;
 bool LaserLockAnimationPlay = true;
 public GameObject colliderFF;
 public  ParticleEmitter ForceFieldEmitter;
@@ -19,20 +19,20 @@ public AudioSource Laser_Lock_Open;
 	void Update () {
 			if(Laser_Gun_Script.LaserLockEnable == true & LaserLockAnimationPlay == true) {
 			Emiter.emit = true;
-			StartCoroutine(SomeCoroutine()); 
+			StartCoroutine(LaserLockOpenCoroutine()); 
 			LaserLockAnimationPlay = false;
-			if(!Laser_touch_lense_001.isPlaying & !Laser_touch_lense_002.isPlaying & !Laser_touch_lense_003.isPlaying & !LeserLockOpen == true) {SoundPlay();}
+			if(!Laser_touch_lense_001.isPlaying & !Laser_touch_lense_002.isPlaying & !Laser_touch_lense_003.isPlaying & !LaserLockOpen == true) {SoundPlay();}
 		}
 	}
 	
-	IEnumerator SomeCoroutine()
+	IEnumerator LaserLockOpenCoroutine()
   	{
   
   		yield return new WaitForSeconds(0.5f);
-			if(Laser_Gun_Script.LaserLockEnable == true & LeserLockOpen == false) {
+			if(Laser_Gun_Script.LaserLockEnable == true & LaserLockOpen == false) {
 						Global.TotalScore += 500;  		
 					transform.root.animation.Play();
-					LeserLockOpen = true;
+					LaserLockOpen = true;
 					ForceFieldEmitter.emit = false;
 						colliderFF.active = false;
 					Laser_Lock_Open.Play();

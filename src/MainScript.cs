@@ -71,23 +71,23 @@ public class MainScript : MonoBehaviour
         valueComponents = 0;
         soundGO = GameObject.FindGameObjectsWithTag("SFX");
 
-        foreach (GameObject i in soundGO)
+        foreach (GameObject go in soundGO)
         {
-            var Compornents = i.GetComponents<AudioSource>();
-            valueComponents += Compornents.Length;
+            var Components = go.GetComponents<AudioSource>();
+            valueComponents += Components.Length;
         }
 
         aSources = new AudioSource[valueComponents];
 
         valueComponents = 0;
 
-        foreach (GameObject i in soundGO)
+        foreach (GameObject go in soundGO)
         {
-            var Compornents = i.GetComponents<AudioSource>();
+            var Components = go.GetComponents<AudioSource>();
 
-            for (int SFXvalue = 0; SFXvalue < Compornents.Length; SFXvalue++)
+            for (int SFXvalue = 0; SFXvalue < Components.Length; SFXvalue++)
             {
-                aSources[valueComponents] = Compornents[SFXvalue];
+                aSources[valueComponents] = Components[SFXvalue];
 
                 valueComponents++;
             }

@@ -59,7 +59,7 @@ public class Main_Menu_Main_Script : MonoBehaviour {
 	}
 	
 	void Start () {
-		VSyncItialise();
+		VSyncInitialise();
 		GraphicQualityInitialise();
 		ResolutionInitialise();
 		SoundSliderInitialise();
@@ -344,7 +344,7 @@ public class Main_Menu_Main_Script : MonoBehaviour {
 		}
 	}
 	
-	void VSyncItialise(){
+	void VSyncInitialise(){
 		if(PlayerPrefs.GetInt("Vsync") == 0){
 			VsyncONText.GetComponent<SpriteText>().Text = "V-Sync on";
 			VsyncOnButton.GetComponent<UIStateToggleBtn>().SetToggleState("On");

@@ -33,7 +33,7 @@ public class Pushka_script : MonoBehaviour {
                GunEffect_002.emit = true;
                 if (!SoundPlayFlag) SoundPlay();
              
-              StartCoroutine(SomeCoroutine());
+              StartCoroutine(GunEffectOffCoroutine());
             }
             Plane plane = new Plane(new Vector3(0, 0, 1), transform.position);
 	    	Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
@@ -78,7 +78,7 @@ public class Pushka_script : MonoBehaviour {
 }
 
  
-IEnumerator  SomeCoroutine()
+IEnumerator  GunEffectOffCoroutine()
 {
 
    yield return new WaitForSeconds(0.5f);

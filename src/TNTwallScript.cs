@@ -56,7 +56,7 @@ public class TNTwallScript : MonoBehaviour {
         {
             boomflag = true;
             wallscript.addbody = true;
-            StartCoroutine(SomeCoroutine());
+            StartCoroutine(TouchBoomCoroutine());
         }
     }
     
@@ -73,7 +73,7 @@ public class TNTwallScript : MonoBehaviour {
         }
     }
 
-    IEnumerator SomeCoroutine()
+    IEnumerator TouchBoomCoroutine()
     {
         yield return 0;
         Instantiate(explosionPrefab, transform.position, Quaternion.identity);

@@ -38,13 +38,13 @@ public class TNTwallScriptFree : MonoBehaviour {
 			boomflag = true;
     		wallscript.addbody = true;
     		Destroy(wallcollider);
-    		StartCoroutine(SomeCoroutine());
+    		StartCoroutine(TouchBoomCoroutine());
     	}
     	else{
     		if(collision.transform.root.tag == "Doll" && !boomflag)
     		{
     		boomflag = true;
-    		StartCoroutine(SomeCoroutine());
+    		StartCoroutine(TouchBoomCoroutine());
     		}
     		
     		
@@ -79,7 +79,7 @@ public class TNTwallScriptFree : MonoBehaviour {
             TNT_003.Play();
         }
     }
-    IEnumerator SomeCoroutine()
+    IEnumerator TouchBoomCoroutine()
     {
         yield return 0;
         Instantiate(explosionPrefab, transform.position, Quaternion.identity);

@@ -30,7 +30,7 @@ void OnCollisionEnter(Collision collision) {
     	ForceFieldEmitter.emit = false;
     	colliderFF.active = false;
     	push_the_button = false; //заставит кнопку работать только в одну сторону
-    	StartCoroutine(SomeCoroutine());
+    	StartCoroutine(ForceFieldOnCoroutine());
 
   }
  }
@@ -48,7 +48,7 @@ if (r == 1) {
 	}
 }  
 	
- IEnumerator SomeCoroutine()
+ IEnumerator ForceFieldOnCoroutine()
   {
 
       yield return new WaitForSeconds(3);

@@ -31,7 +31,7 @@ void Awake () {
     		LeftCore.emit = true;
     		RightCore.emit = true;
     		push_the_button = false; //заставит кнопку работать только в одну сторону
-    		StartCoroutine(SomeCoroutine());
+    		StartCoroutine(BurnerOffCoroutine());
 		}
 	}
 	
@@ -61,7 +61,7 @@ void Awake () {
 	}
 	}
 	
-	IEnumerator SomeCoroutine()
+	IEnumerator BurnerOffCoroutine()
   	{
       yield return new WaitForSeconds(BurningTime);
   			transform.root.animation.Play("Up");

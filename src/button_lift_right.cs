@@ -8,13 +8,13 @@ public AudioSource Lift_Up;
 public Transform lift_panel;
 public Transform Right_napr;
 public bool move_panel;
-private button_lift_left BTNLFTLefl;
+private button_lift_left BTNLFTLeft;
 public  bool LiftUpSoundPlay;
 public bool push_the_button = true;
 private MainScript Main_Script;
 void Awake()
 {
-	BTNLFTLefl=(GameObject.Find("pannel_with_button_up_down_anim_Left/button")).GetComponent<button_lift_left>();
+	BTNLFTLeft=(GameObject.Find("pannel_with_button_up_down_anim_Left/button")).GetComponent<button_lift_left>();
 	Main_Script=(GameObject.Find("MainScriptObject")).GetComponent<MainScript>();
 }
 
@@ -27,12 +27,12 @@ void Awake()
     		SoundPlay();
     	move_panel = true;
     	push_the_button = false; //заставит кнопку работать только в одну сторону
-    	if(BTNLFTLefl.push_the_button == false) 
+    	if(BTNLFTLeft.push_the_button == false) 
     		{
-    		BTNLFTLefl.transform.root.animation.Play("Up");
-    		BTNLFTLefl.move_panel = false;
-    		BTNLFTLefl.push_the_button = true;
-    		BTNLFTLefl.LiftDownSoundPlay = false;
+    		BTNLFTLeft.transform.root.animation.Play("Up");
+    		BTNLFTLeft.move_panel = false;
+    		BTNLFTLeft.push_the_button = true;
+    		BTNLFTLeft.LiftDownSoundPlay = false;
     		}
   		}
   		if (LiftUpSoundPlay == false) {LiftUpSoundPlay = true; Lift_Up.Play();}

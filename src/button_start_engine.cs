@@ -51,17 +51,17 @@ public class button_start_engine : MonoBehaviour
 
 	private void SoundPlay()
 	{
-		// The integer Range excludes its upper bound, so num is 1, 2 or 3, one per sound.
-		int num = UnityEngine.Random.Range(1, 4);
-		if (num == 1)
+		// The integer Range excludes its upper bound, so RandomInt is 1, 2 or 3, one per sound.
+		int RandomInt = UnityEngine.Random.Range(1, 4);
+		if (RandomInt == 1)
 		{
 			Button_001.Play();
 		}
-		if (num == 2)
+		if (RandomInt == 2)
 		{
 			Button_002.Play();
 		}
-		if (num == 3)
+		if (RandomInt == 3)
 		{
 			Button_003.Play();
 		}

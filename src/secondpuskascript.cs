@@ -20,7 +20,7 @@ public class secondpuskascript : Pushka_script {
                 if (!SoundPlayFlag) SoundPlay();
              
              
-                StartCoroutine(SomeCoroutine());
+                StartCoroutine(GunEffectOffCoroutine());
             }
             Plane plane = new Plane(new Vector3(0, 0, 1), transform.position);
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -58,7 +58,7 @@ public class secondpuskascript : Pushka_script {
            }
         }
 
- IEnumerator  SomeCoroutine()
+ IEnumerator  GunEffectOffCoroutine()
  {
 
    yield return new WaitForSeconds(0.5f);

@@ -67,16 +67,16 @@ public class spring_up_on_cart : MonoBehaviour
 
 	private void SoundPlay()
 	{
-		int num = UnityEngine.Random.Range(1, 4);
-		if (num == 1)
+		int RandomInt = UnityEngine.Random.Range(1, 4);
+		if (RandomInt == 1)
 		{
 			Spring_001.Play();
 		}
-		if (num == 2)
+		if (RandomInt == 2)
 		{
 			Spring_002.Play();
 		}
-		if (num == 3)
+		if (RandomInt == 3)
 		{
 			Spring_003.Play();
 		}
