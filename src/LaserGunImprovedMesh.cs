@@ -177,40 +177,37 @@ public class LaserGunImprovedMesh : MonoBehaviour {
 
             if (!Physics.Raycast(ray, out hit, 100)) hit.point = ray.GetPoint(100);
             if (!Physics.Raycast(ray02, out hit02, 100)) hit02.point = ray02.GetPoint(100);
+            // A mirror counts only when both edges hit one; otherwise the single quad below is
+            // built.
+            if (hit.transform != null && hit02.transform != null && hit.transform.root.tag == "Mirror" && hit02.transform.root.tag == "Mirror")
             {
+				ReflectRay(ray, hit, ray02, hit02);
+            }
+            else
+            {
+                lineRenderer.SetVertexCount(2);
+                lineRenderer.SetPosition(1, hit.point);
 
-                // A mirror counts only when both edges hit one; otherwise the single quad below is
-                // built.
-                if (hit.transform != null && hit02.transform != null && hit.transform.root.tag == "Mirror" && hit02.transform.root.tag == "Mirror")
-                {
-					ReflectRay(ray, hit, ray02, hit02);
-                }
-                else
-                {
-                    lineRenderer.SetVertexCount(2);
-                    lineRenderer.SetPosition(1, hit.point);
+				vertices = new Vector3[VerticesCount];
+				triangles = new int[TrianglesCount];
 
-					vertices = new Vector3[VerticesCount];
-					triangles = new int[TrianglesCount];
+				Vector3 StartPoint = transform.InverseTransformPoint(transform.position);
+				Vector3 ReflectPoint = transform.InverseTransformPoint(hit.point);
+				Vector3 ReflectPoint02 = transform.InverseTransformPoint(hit02.point);
 
-					Vector3 StartPoint = transform.InverseTransformPoint(transform.position);
-					Vector3 ReflectPoint = transform.InverseTransformPoint(hit.point);
-					Vector3 ReflectPoint02 = transform.InverseTransformPoint(hit02.point);
+				vertices[1] = new Vector3(StartPoint.x, StartPoint.y + 0.05f, StartPoint.z);
+				vertices[0] = new Vector3(StartPoint.x, StartPoint.y - 0.05f, StartPoint.z);
 
-					vertices[1] = new Vector3(StartPoint.x, StartPoint.y + 0.05f, StartPoint.z);
-					vertices[0] = new Vector3(StartPoint.x, StartPoint.y - 0.05f, StartPoint.z);
+				vertices[2] = ReflectPoint;
+				vertices[3] = ReflectPoint02;
 
-					vertices[2] = ReflectPoint;
-					vertices[3] = ReflectPoint02;
+				triangles[0] = 0;
+				triangles[1] = 1;
+				triangles[2] = 2;
+				triangles[3] = 2;
+				triangles[4] = 3;
+				triangles[5] = 0;
 
-					triangles[0] = 0;
-					triangles[1] = 1;
-					triangles[2] = 2;
-					triangles[3] = 2;
-					triangles[4] = 3;
-					triangles[5] = 0;
-
-                }
             }
 
         }
